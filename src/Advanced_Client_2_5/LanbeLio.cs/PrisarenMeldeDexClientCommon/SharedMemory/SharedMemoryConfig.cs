@@ -1,0 +1,4 @@
+namespace LanbeLio.Client.SharedMemory
+{
+    public delegate void IpcPubSubEventHandler();
+}

@@ -1,0 +1,7 @@
+namespace LanbeLio.Caching
+{
+	public enum CacheModuleId
+	{
+		Charting_GetExcelTemplates = 3467,
+	}
+}

@@ -1,0 +1,10 @@
+using FENDALIO.Excel.Web.WebServices;
+using Microsoft.Practices.Prism.Events;
+using LanbeLio.Client.Groups;
+using FENDALIO.Settings.iFace;
+using FENDALIO.Settings;
+
+namespace LanbeLio.Client.Events
+{    
+    public class LoginCompletedEvent : CompositePresentationEvent<object> { }
+}

@@ -1,0 +1,13 @@
+namespace LanbeLio.Client.External
+{
+    public enum HelpTopicId
+    {
+        General,
+        Settings,
+        IdentifierLookup,
+        Formulas,
+        Templates,
+        Charting,
+        Screening
+    };
+}

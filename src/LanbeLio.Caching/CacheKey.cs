@@ -1,0 +1,5 @@
+namespace LanbeLio.Caching
+{
+    public class CacheKey
+    {}
+}

@@ -1,0 +1,12 @@
+namespace LanbeLio.Client.Settings
+{
+    /// <summary>
+    /// How to retrieve existing settings
+    /// </summary>
+    /// 
+    public enum PropertyUpgradeMode
+    {
+        Upgrade,
+        UseDefaultValue
+    }
+}

@@ -1,0 +1,16 @@
+namespace LanbeLio.Client.UI
+{
+    using System;
+
+    /// <summary>
+    /// Used in conjuction with dialogs that have a "Do not show again" checkbox
+    /// to tell if the "Do not show again" checkbox was checked.
+    /// </summary>
+    [Flags]
+    public enum DoNotShowAgainResult
+    {
+        Yes,
+        No,
+        DoNotShowAgain
+    }
+}

@@ -1,0 +1,10 @@
+namespace LanbeLio.Client.UI
+{
+    /// <summary>
+    /// Summary description for IForm.
+    /// </summary>
+    public interface IForm
+    {
+        void Show();
+    }
+}

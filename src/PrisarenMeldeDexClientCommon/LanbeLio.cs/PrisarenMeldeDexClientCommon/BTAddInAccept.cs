@@ -1,0 +1,8 @@
+namespace LanbeLio.Excel.External
+{
+    public enum AcceptType
+    {
+        XML,
+        Protobuff
+    }
+}
