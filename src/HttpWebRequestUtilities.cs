@@ -1,17 +1,14 @@
 using System;
 using System.Text;
 using System.Net;
-using melmefenScreenData.client;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using FENDALIO.UIHelper;
 using FENDALIO.Utilities.Helper;
 using FENDALIO.Utilities.Enums;
-using WELRINIX.Clients.Office.Common.Storage.Folder;
 using FENDALIO.Settings;
 using FENDALIO.Logging;
-using MITEZA.ProductInstaller;
 using LanbeLio.Client.Services;
 using System.Diagnostics;
 using System.Web.Services.Configuration;

@@ -1,7 +1,5 @@
 #region Using Directives
 
-using FENDALIO.Logging;
-using FENDALIO.Utilities.Helper;
 
 using LanbeLio.Client.Native;
 

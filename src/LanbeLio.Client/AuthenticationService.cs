@@ -1,8 +1,6 @@
 using System;
 using LanbeLio.Client;
 using LanbeLio.Client.InternalServices.Interfaces;
-using FENDALIO.Logging;
-using LanbeLio.Client.InternalServices.Configuration;
 
 namespace LanbeLio.Client
 {

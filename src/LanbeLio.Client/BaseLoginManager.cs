@@ -9,8 +9,6 @@ using LanbeLio.Utilities;
 using FENDALIO.Logging;
 using FENDALIO.Utilities.Helper;
 using System.Diagnostics.CodeAnalysis;
-using LanbeLio.Client.InternalServices.Configuration;
-using LanbeLio.Client.InternalServices.Communication;
 
 namespace LanbeLio.Client
 {
@@ -321,7 +319,7 @@ namespace LanbeLio.Client
                 var loginEventArgs = new LoginEventArgs();
                 loginEventArgs.RequestFirstLoginSettingsOnSuccess = requestFirstLoginSettingsOnSuccess;
 
-                var uiService = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<LanbeLio.Client.InternalServices.Interfaces.IUserInteractionService>();
+                var uiService = CommonServiceLocator.ServiceLocator.Current.GetInstance<LanbeLio.Client.InternalServices.Interfaces.IUserInteractionService>();
                 if (uiService != null)
                 {
                     uiService.InvokeOnUIThread(new Action(() => LoginSuccessful(this, loginEventArgs)));

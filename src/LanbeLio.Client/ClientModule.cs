@@ -1,14 +1,9 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Events;
 using FENDALIO.Logging;
-using LanbeLio.UIHelper.Interfaces;
 using System.Windows;
-using LanbeLio.Utilities;
-using LanbeLio.UIHelper;
-using IqAddinLib;
 using LanbeLio.Client.InternalServices.Interfaces;
-using Microsoft.Practices.Prism.Modularity;
 
 namespace LanbeLio.Client
 {

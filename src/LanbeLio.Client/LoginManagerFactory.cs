@@ -1,7 +1,4 @@
 using System;
-using LanbeLio.Client.InternalServices.Configuration;
-using FENDALIO.Logging;
-using WELRINIX.Clients.Office.Common.Core.Contracts.Clients.RestClient;
 
 namespace LanbeLio.Client
 {

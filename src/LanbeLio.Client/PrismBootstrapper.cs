@@ -1,23 +1,9 @@
 using System.Windows;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.Prism.Regions;
-using LanbeLio.UIHelper.Interfaces;
-using LanbeLio.DataHandling.Interfaces;
-using LanbeLio.UIHelper.ViewModels.Status;
-using FENDALIO.Logging;
 using System.Diagnostics.CodeAnalysis;
-using LanbeLio.Client.InternalServices.Configuration;
-using LanbeLio.Utilities;
 using FENDALIO.Utilities.Helper;
 using System.Globalization;
-using LanbeLio.Client.InternalServices.Communication;
-using LanbeLio.Client.InternalServices.Interfaces;
-using LanbeLio.UIHelper;
-using LanbeLio.LanguageUI.Controls.LanguageUI;
-using LanbeLio.LanguageUI;
 
 namespace LanbeLio.Client
 {

@@ -6,9 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 
-using FENDALIO.Logging;
-using FENDALIO.UIHelper.Controls.Lists;
-using FENDALIO.Utilities;
 using FENDALIO.Utilities.Helper;
 
 namespace LanbeLio.Client

@@ -2,17 +2,8 @@ using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
-using FENDALIO.Excel.Web.WebServices;
-using FENDALIO.Logging;
-using FENDALIO.Web.IOC;
-using FENDALIO.Web.IOC.Process;
-using FENDALIO.Web.IOC.Processor.Framework.WCFClient;
-using FENDALIO.Web.IOC.Processor.WebServiceClient;
 using LanbeLio.Client.Groups;
-using FENDALIO.Settings.iFace;
-using FENDALIO.Settings;
 using System.Windows;
-using FENDALIO.Utilities.Helper;
 using LanbeLio.Caching;
 
 namespace LanbeLio.Client {

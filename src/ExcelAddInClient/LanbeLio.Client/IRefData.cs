@@ -1,5 +1,4 @@
 using System;
-using FENDALIO.Excel.Web.WebServices;
 
 namespace LanbeLio.Client {
   public interface IRefData {

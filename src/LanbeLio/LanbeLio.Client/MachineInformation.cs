@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using FENDALIO.Utilities;
 using System.Text;
 using System.Net.NetworkInformation;
-using FENDALIO.Utilities.Extensions;
 
 namespace LanbeLio.Client
 {

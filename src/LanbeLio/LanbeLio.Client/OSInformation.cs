@@ -4,7 +4,6 @@ using LanbeLio.Client.Native;
 using LanbeLio.Client.Native.Types;
 using FENDALIO.Logging;
 using System.Collections.Generic;
-using FENDALIO.SystemConfiguration;
 
 namespace LanbeLio.Client
 {

@@ -12,10 +12,9 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
 using FENDALIO.Logging;
-using FENDALIO.Utilities;
-using Microsoft.Practices.Prism;
+using System.ServiceModel;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using LanbeLio.Client.Settings.Events;
 using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
 

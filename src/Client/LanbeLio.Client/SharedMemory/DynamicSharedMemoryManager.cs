@@ -1,7 +1,5 @@
 using System;
 using System.Threading;
-using FENDALIO.Logging;
-using LanbeLio.Data;
 namespace LanbeLio.Client.SharedMemory
 {
     [Serializable]

@@ -1,8 +1,5 @@
-using FENDALIO.Excel.Web.WebServices;
 using Microsoft.Practices.Prism.Events;
 using LanbeLio.Client.Groups;
-using FENDALIO.Settings.iFace;
-using FENDALIO.Settings;
 
 namespace LanbeLio.Client.Events
 {    

@@ -4,16 +4,6 @@ using System.Web.Services.Description;
 using System.Reflection.Emit;
 using System.Windows.Controls.Primitives;
 using LanbeLio.Client;
-using FENDALIO.Excel.Web.WebServices;
-using FENDALIO.Excel.Addin.Utility;
-using FENDALIO.Logging;
-using FENDALIO.Utilities;
-using FENDALIO.Utilities.Helper;
-using FENDALIO.Utilities.Enums;
-using FENDALIO.Web.IOC;
-using FENDALIO.Utilities.Native;
-using FENDALIO.SystemConfiguration;
-using VBA =Microsoft.Office.Interop.Excel;
 
 namespace LanbeLio.Client.IntegrationTestsHarness {
   public interface IIntegrationTestsRunner {

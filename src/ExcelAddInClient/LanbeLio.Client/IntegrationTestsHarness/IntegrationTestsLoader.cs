@@ -10,19 +10,10 @@ using System.Reflection.Emit;
 using System.Windows.Controls.Primitives;
 using LanbeLio.Client;
 using LanbeLio.Client.IO;
-using FENDALIO.Excel.Web.WebServices;
-using FENDALIO.Excel.Addin.Utility;
 using FENDALIO.Logging;
-using FENDALIO.Utilities;
 using FENDALIO.Utilities.Helper;
-using FENDALIO.Utilities.Enums;
-using FENDALIO.Web.IOC;
-using FENDALIO.Utilities.Native;
-using FENDALIO.SystemConfiguration;
-using VBA =Microsoft.Office.Interop.Excel;
 
 namespace LanbeLio.Client.IntegrationTestsHarness {
-  using MITEZA.UsageTracking;
 
   public class IntegrationTestsLoader {
 

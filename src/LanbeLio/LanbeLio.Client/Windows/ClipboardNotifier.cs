@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using FENDALIO;
 using FENDALIO.Logging;
 using LanbeLio.Client.Native;
 

@@ -32,7 +32,7 @@ namespace LanbeLio.Client.Windows
 
         private EventDispatchingNativeWindow()
         {
-            CreateHandle(new CreateParams());
+            CreateHandle(new CreateParams { Caption = string.Empty });
         }
 
         protected override void WndProc(ref Message m)

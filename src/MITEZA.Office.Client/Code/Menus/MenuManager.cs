@@ -3,8 +3,6 @@ using System.Collections;
 using System;
 using System.Threading.Tasks;
 using System.Threading;
-using Microsoft.Practices.ServiceLocation;
-using FENDALIO.Utilities.Helper.Interfaces;
 
 namespace LanbeLio.Client.Menus
 {

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using FENDALIO.Settings;
 using FENDALIO.Logging;
-using FENDALIO.UsageTracking;
 
 namespace LanbeLio.Client.SAML
 {

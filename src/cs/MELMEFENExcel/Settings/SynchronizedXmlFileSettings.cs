@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using FENDALIO.Logging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace LanbeLio.Client.Settings
 {

@@ -9,7 +9,6 @@ using FENDALIO.Settings;
 using LanbeLio.Excel.External;
 using ProtoBuf;
 using FENDALIO.UIHelper;
-using LanbeLio.Client.InternalServices;
 
 namespace LanbeLio.Client.Permissions
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using LanbeLio.Client.Native;
 using FENDALIO.Logging;
 using FENDALIO.Utilities.Helper;
-using FENDALIO.Utilities;
 
 namespace LanbeLio.Client.Windows
 {
@@ -18,7 +17,7 @@ namespace LanbeLio.Client.Windows
         private Dictionary<int, int> _activeClipboardHandles;
 
         // access to file from both processes needs to synchronized.  File watcher can only be one per process.
-        private static GlobalReaderWriterLock s_readerWriterLock = new GlobalReaderWriterLock("MELMEFENClipboardChainLock");
+        private static GlobalReaderWriterLock s_readerWriterLock = new GlobalReaderWriterLock("MELMEFENClipboardChainLock", 1);
         private static System.IO.FileSystemWatcher s_fileWatcher;
         private static bool s_fileWatcherChanging = false;
 

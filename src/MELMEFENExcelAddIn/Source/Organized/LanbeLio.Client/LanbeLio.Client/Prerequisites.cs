@@ -10,7 +10,6 @@ namespace LanbeLio.Client
     using System.Windows.Media;
 
     using FENDALIO.Logging;
-    using FENDALIO.Utilities;
     using FENDALIO.Utilities.Helper;
 
     using Microsoft.Win32;

@@ -302,14 +302,14 @@ namespace LanbeLio.Client
                     var worker = new HttpRequestCOM();
                     if (typeof(TDownload) == typeof(XmlDocument))
                     {
-                        var response = worker.SendRequest(postString, refDataType, synchrounous: true);
+                        var response = worker.SendRequest(postString, refDataType, false, true);
                         var doc = new XmlDocument();
                         doc.LoadXml(response);
                         refData = (TDownload)(object)doc;
                     }
                     else
                     {
-                        using (var stream = worker.SendRequestAndReturnStream(postString, refDataType, synchrounous: true))
+                        using (var stream = worker.SendRequestAndReturnStream(postString, refDataType, false, true))
                         {
                             refData = Serializer.Deserialize<TDownload>(stream);
                         }

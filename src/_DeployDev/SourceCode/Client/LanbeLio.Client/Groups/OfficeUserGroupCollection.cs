@@ -12,7 +12,7 @@ namespace LanbeLio.Client.Groups
         [DataMember(Order = 1)]
         public IUserPreferenceDataMgr DataManager { get; set; }
         [DataMember(Order = 2)]
-        public int DefaultGroupId { get { return DataManager.GetUserDefaultGroupId(); }
+        public int DefaultGroupId { get { return DataManager.GetUserDefaultGroupId(0); }
             set { if (ContainsKey(value)) DataManager.SetUserDefaultGroupId(value); } }
         [DataMember(Order = 3)]
         public OfficeUserGroup DefaultGroup { 

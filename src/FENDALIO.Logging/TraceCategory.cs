@@ -1,0 +1,14 @@
+namespace FENDALIO.Logging
+{
+    public enum TraceCategory
+    {
+        BL,
+        CommunicationLogging,
+        Debug,
+        Error,
+        HttpRequestCOM,
+        IL,
+        Service,
+        Web
+    }
+}

@@ -1,0 +1,96 @@
+using System.Net;
+using System.Windows.Forms;
+using CommonServiceLocator;
+using FENDALIO.Settings;
+using FENDALIO.Utilities.Helper;
+using LanbeLio.Client.Net;
+using LanbeLio.Client.Regional;
+using LanbeLio.Client.SAML;
+using LanbeLio.Client.Services;
+using LanbeLio.Client.Settings.Events;
+using LanbeLio.Client.Windows;
+using Microsoft.Practices.Prism.Events;
+
+namespace LanbeLio.Client
+{
+    /// <summary>
+    /// The login manager of the Excel add-in: logs in through the Authenticate web service with the credentials
+    /// stored in the registry, and shows its messages over the Excel window.
+    /// </summary>
+    public class ExcelLoginManager : BaseLoginManager
+    {
+        private const string SAML_JWT_COOKIE = "SP_SAML_JWT_COOKIE";
+        private const string SAML_SSO_SESS_EXPIRE_UTC_COOKIE = "SP_SAML_SSO_SESS_EXPIRE_UTC";
+
+        /// <summary>
+        /// Logs in through the Authenticate web service. The SAML cookies of the response mark a SAML user.
+        /// </summary>
+        protected override bool OnLogin(bool requestFirstLoginSettingsOnSuccess)
+        {
+            if (AreAnyCredentialsNullOrEmpty())
+            {
+                return false;
+            }
+
+            bool loggedIn;
+            try
+            {
+                var auth = new AuthenticateService();
+                auth.CookieContainer = CookieJar.Get();
+                loggedIn = auth.PluginWebServiceAuth(RegistryOfficeSettings.Default.Username, RegistryOfficeSettings.Default.EncryptedPassword,
+                                                     MachineInformation.GetMacAddress(), RegistryOfficeSettings.Default.ProcessName);
+            }
+            catch (UserCanceledException)
+            {
+                return false;
+            }
+
+            CoreSettings.Instance.IsValidMELMEFENUser = loggedIn;
+            CoreSettings.Instance.IsMELMEFENLoggedIn = loggedIn;
+            CoreSettings.Instance.Save();
+
+            if (loggedIn)
+            {
+                CookieCollection cookies = CookieJar.Get().GetCookies(HttpWebRequestUtilities.LanbeLioXmlUri);
+                IsSAMLUser = cookies[SAML_JWT_COOKIE] != null;
+                RegistryOfficeSettings.Default.SP_IS_SAML_USER = IsSAMLUser;
+                if (IsSAMLUser)
+                {
+                    SAMLTokens.Default.SP_SAML_JWT_COOKIE = cookies[SAML_JWT_COOKIE].Value;
+                    SAMLTokens.Default.SP_SAML_SSO_SESS_EXPIRE_UTC = cookies[SAML_SSO_SESS_EXPIRE_UTC_COOKIE].Value;
+                    GetSAMLAccessTokenMetaData();
+                }
+                OnLoginSuccessful(requestFirstLoginSettingsOnSuccess);
+            }
+            return loggedIn;
+        }
+
+        /// <summary>
+        /// The first login after the install: logs in, asks for the first login settings, and marks the first login done.
+        /// </summary>
+        protected override void OnFirstLogin()
+        {
+            if (EnsureLogin(true))
+            {
+                ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<RequestFirstLoginSettingsEvent>().Publish(null);
+                FinishFirstLogin();
+            }
+        }
+
+        /// <summary>
+        /// Renews the session of a SAML user through the SAML login link.
+        /// </summary>
+        protected override void SendLoginRequest()
+        {
+            new HttpRequestCOM().SendRequest(string.Empty, ExcelLinkId.linkMELMEFENLogin_SAML, false, false);
+        }
+
+        /// <summary>
+        /// Shows the message in a message box over the Office window.
+        /// </summary>
+        protected override void ShowOfficeMessageBox(string message)
+        {
+            MessageBox.Show(OfficeApplicationWindow.Default, message, LocalString.Get("General_General_CompanyName"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WELRINIX.PerfLogger
+{
+    public enum CompressionFormat
+    {
+        GZip
+    }
+}

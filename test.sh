@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds everything and runs every test under Mono and Xvfb.
+# The tests start the LanbeLio server stand-in themselves (https://localhost:8443).
+set -euo pipefail
+cd "$(dirname "$0")"
+bash stubs/LanbeLioServer/make-cert.sh
+dotnet build LanbeLio.sln -c Release
+xvfb-run -a dotnet test tests/LanbeLio.Client.Tests -c Release --no-build "$@"
