@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using CommonServiceLocator;
 using Extensibility;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
@@ -9,6 +10,7 @@ using IqAddinLib;
 using LanbeLio.Client;
 using LanbeLio.Client.Net;
 using LanbeLio.Client.Permissions;
+using Microsoft.Practices.Prism.Modularity;
 
 namespace MELMEFENAddin
 {
@@ -63,6 +65,10 @@ namespace MELMEFENAddin
             // Excel calls on its UI thread: that thread becomes the add-in's UI thread.
             _ = MainUiThreadInvoker.Default;
             new PrismBootstrapperBase().Run();
+            foreach (ModuleInfo module in ServiceLocator.Current.GetInstance<IModuleCatalog>().Modules)
+            {
+                Logger.Default.Info("Module " + module.ModuleName + ": " + module.State);
+            }
             CoreSettings.Instance.EnsureLoaded();
             HttpWebRequestUtilities.ConfigureServicePointMgr();
             HttpWebRequestUtilities.SetupSOAPLogging();

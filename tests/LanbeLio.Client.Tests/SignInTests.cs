@@ -121,6 +121,16 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void AuthenticateWithAnExpenseCodeStartsASession()
+        {
+            var auth = new AuthenticateService { CookieContainer = CookieJar.Get() };
+
+            Assert.True(auth.PluginWebServiceAuthExpCode("alice", RegistryOfficeSettings.Default.EncryptedPassword, MachineInformation.GetMacAddress(), "EXP-42", "EXCEL"));
+            Assert.NotNull(SessionCookie());
+            Assert.False(auth.PluginWebServiceAuthExpCode("bob", RegistryOfficeSettings.Default.EncryptedPassword, MachineInformation.GetMacAddress(), "EXP-42", "EXCEL"));
+        }
+
+        [Fact]
         public void SendMailForAKnownUser()
         {
             Assert.Equal(ForgotPasswordStatus.Success, new ForgotPasswordService().SendMail("bob"));

@@ -9,5 +9,7 @@ namespace Microsoft.Practices.Prism.Modularity
         public string ModuleName { get; set; }
 
         public string ModuleType { get; set; }
+
+        public ModuleState State { get; set; }
     }
 }

@@ -40,6 +40,7 @@ namespace Microsoft.Practices.Prism.UnityExtensions
             {
                 var module = (IModule)Container.Resolve(GetModuleType(moduleInfo));
                 module.Initialize();
+                moduleInfo.State = ModuleState.Initialized;
             }
         }
 

@@ -70,7 +70,7 @@ namespace LanbeLio.Client.Serialization
 							System.Globalization.DateTimeFormatInfo info = System.Threading.Thread.CurrentThread.CurrentCulture.DateTimeFormat;
 							_weekdays = new List<DayOfWeek>() { info.FirstDayOfWeek };
 							int firstDayNum = (int)info.FirstDayOfWeek;
-							for (int nextDayNum = firstDayNum + 1; nextDayNum != firstDayNum; nextDayNum = (nextDayNum + 1) % 7)
+							for (int nextDayNum = (firstDayNum + 1) % 7; nextDayNum != firstDayNum; nextDayNum = (nextDayNum + 1) % 7)
 							{
 								_weekdays.Add((DayOfWeek)nextDayNum);
 							}

@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Starts the add-in as a user would: the LanbeLio server stand-in, then the Excel host stand-in with the add-in.
+# Close the host's window ("Microsoft Excel - Book1") to disconnect the add-in and stop.
+set -euo pipefail
+cd "$(dirname "$0")"
+bash stubs/LanbeLioServer/make-cert.sh
+dotnet build LanbeLio.sln -c Release
+dotnet stubs/LanbeLioServer/bin/Release/net10.0/LanbeLioServer.dll --urls https://localhost:8443 --certdir stubs/LanbeLioServer/cert &
+server=$!
+trap 'kill $server' EXIT
+if [ -n "${DISPLAY:-}" ]; then
+    mono stubs/ExcelHost/bin/Release/net48/ExcelHost.exe
+else
+    xvfb-run -a mono stubs/ExcelHost/bin/Release/net48/ExcelHost.exe
+fi
