@@ -1,6 +1,7 @@
 using System.Configuration;
 using System.IO;
 using LanbeLio.Client;
+using LanbeLio.Client.SAML;
 using LanbeLio.Client.Settings;
 
 namespace FENDALIO.Settings
@@ -48,11 +49,9 @@ namespace FENDALIO.Settings
         /// <summary>
         /// The SAML access token sent as the bearer of data requests.
         /// </summary>
-        [Setting]
         public string MelmefenAccessToken
         {
-            get { return (string)this["MelmefenAccessToken"]; }
-            set { this["MelmefenAccessToken"] = value; }
+            get { return SAMLTokens.Default.SP_SAML_AT_COOKIE; }
         }
     }
 }

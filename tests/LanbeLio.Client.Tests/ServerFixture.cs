@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using CommonServiceLocator;
 using FENDALIO.UIHelper;
 using FENDALIO.Utilities.Helper;
-using LanbeLio.Client.Windows;
 using MELMEFENAddin;
 using Xunit;
 
@@ -123,8 +122,8 @@ namespace LanbeLio.Client.Tests
     }
 
     /// <summary>
-    /// The add-in started once for the test run as the host starts it: Connect.OnConnection on a UI thread whose window
-    /// is the Office window, with that thread's message loop running.
+    /// The add-in started once for the test run as the host starts it: Connect.OnConnection on a UI thread that has
+    /// a window standing for Excel's, with that thread's message loop running.
     /// </summary>
     public static class AddinStart
     {
@@ -135,6 +134,11 @@ namespace LanbeLio.Client.Tests
         /// The service locator that the start set up.
         /// </summary>
         public static IServiceLocator Locator { get; private set; }
+
+        /// <summary>
+        /// The window that stands for Excel's main window in the tests.
+        /// </summary>
+        public static IntPtr OfficeWindowHandle { get; private set; }
 
         public static void EnsureStarted()
         {
@@ -151,8 +155,7 @@ namespace LanbeLio.Client.Tests
                     try
                     {
                         _officeWindow = new Form { Text = "Microsoft Excel - Book1" };
-                        IntPtr handle = _officeWindow.Handle;
-                        OfficeApplicationWindow.GetWindowHandleCallback = () => handle;
+                        OfficeWindowHandle = _officeWindow.Handle;
                         Array custom = new object[0];
                         new Connect().OnConnection(null, Extensibility.ext_ConnectMode.ext_cm_Startup, null, ref custom);
                         Locator = ServiceLocator.Current;

@@ -13,6 +13,7 @@ using LanbeLio.Client.SAML;
 using LanbeLio.Client.Services;
 using LanbeLio.Client.Services.Objects;
 using LanbeLio.Client.Settings.Events;
+using LanbeLio.Client.Windows;
 using LanbeLio.Utilities;
 using LanbeLio.Web.Services;
 using Microsoft.Practices.Prism.Events;
@@ -288,10 +289,13 @@ namespace LanbeLio.Client.Tests
         }
 
         /// <summary>
-        /// Logs out on the add-in's UI thread and gives the message that the message box over the Office window showed.
+        /// Logs out on the add-in's UI thread and gives the message that the message box over the Office window showed
+        /// (the test's window stands for Excel's).
         /// </summary>
         private string LogoutMessage()
         {
+            OfficeApplicationWindow.GetWindowHandleDelegate previous = OfficeApplicationWindow.GetWindowHandleCallback;
+            OfficeApplicationWindow.GetWindowHandleCallback = () => AddinStart.OfficeWindowHandle;
             Task<string> reading = Task.Run(() => AddinStart.WithOpenForm(f => f.GetType().Name == "MessageBoxForm", f =>
             {
                 // Mono's message box keeps its text in msgbox_text
@@ -299,11 +303,18 @@ namespace LanbeLio.Client.Tests
                 f.Close();
                 return text;
             }));
-            AddinStart.OnUiThread(() =>
+            try
             {
-                _manager.Logout(false);
-                return true;
-            });
+                AddinStart.OnUiThread(() =>
+                {
+                    _manager.Logout(false);
+                    return true;
+                });
+            }
+            finally
+            {
+                OfficeApplicationWindow.GetWindowHandleCallback = previous;
+            }
             return reading.Result;
         }
     }
