@@ -46,7 +46,7 @@ namespace LanbeLio.Client
 
         public IEnumerable<string> ExpenseCodes
         {
-            get { return null; }
+            get { return new string[0]; }
         }
 
         public void LoadExpenseCodes()

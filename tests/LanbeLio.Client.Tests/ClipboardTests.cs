@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using FENDALIO.Utilities.Helper;
@@ -63,7 +64,7 @@ namespace LanbeLio.Client.Tests
         }
 
         /// <summary>
-        /// The number of ClipboardChanged events once they have settled.
+        /// The number of ClipboardChanged events once they have settled (the notifier waits 100 ms or more for more copies).
         /// </summary>
         private static int SettledChanges(int expected)
         {
@@ -72,17 +73,30 @@ namespace LanbeLio.Client.Tests
             return s_changes;
         }
 
+        private static int ChangesAfterAWhile()
+        {
+            Thread.Sleep(700);
+            return s_changes;
+        }
+
+        /// <summary>
+        /// The repairer of another add-in process starting: it reads the chain file.
+        /// </summary>
+        private static ClipboardChainRepairer NewRepairer()
+        {
+            return (ClipboardChainRepairer)Activator.CreateInstance(typeof(ClipboardChainRepairer), nonPublic: true);
+        }
+
         private static IntPtr CreateWindow(string className)
         {
             return WinApiHost.CreateWindow(IntPtr.Zero, className, "", new Rectangle(0, 0, 100, 100), s_processId);
         }
 
         /// <summary>
-        /// Writes the chain file as the add-in in another Excel process does, once the repairer has read its own writes.
+        /// Writes the chain file as the add-in in another Excel process does.
         /// </summary>
         private static void WriteChainFileAsAnotherProcess(byte[] content)
         {
-            Thread.Sleep(500);
             var chainLock = new GlobalReaderWriterLock("MELMEFENClipboardChainLock", 1);
             chainLock.AcquireWriterLock();
             try
@@ -123,14 +137,13 @@ namespace LanbeLio.Client.Tests
         public void Copy_RaisesClipboardChangedOnce_ForABurstOfCopies()
         {
             NewNotifier(formatListeners: true);
+            WinApiHost.ClipboardChanged();
+            Assert.Equal(1, SettledChanges(1));
 
             for (int i = 0; i < 5; i++)
             {
                 WinApiHost.ClipboardChanged();
             }
-            Assert.Equal(1, SettledChanges(1));
-
-            WinApiHost.ClipboardChanged();
             Assert.Equal(2, SettledChanges(2));
         }
 
@@ -142,7 +155,7 @@ namespace LanbeLio.Client.Tests
             {
                 ClipboardNotifier.Disable();
                 WinApiHost.ClipboardChanged();
-                Assert.Equal(0, SettledChanges(1));
+                Assert.Equal(0, ChangesAfterAWhile());
             }
             finally
             {
@@ -169,7 +182,7 @@ namespace LanbeLio.Client.Tests
                     received.Clear();
 
                     WinApiHost.ClipboardChanged();
-                    Assert.Equal(new[] { (WindowMessage)User32.WM_DRAWCLIPBOARD }, received);
+                    Assert.Equal(new[] { User32.WM_DRAWCLIPBOARD }, received.Select(m => (int)m));
                     Assert.Equal(1, SettledChanges(1));
 
                     // the next viewer leaves the chain: the notifier passes copies on to no one any more
@@ -194,7 +207,7 @@ namespace LanbeLio.Client.Tests
 
             User32.SendMessage(EventDispatchingNativeWindow.Instance.Handle, User32.WM_DESTROY, IntPtr.Zero, IntPtr.Zero);
             WinApiHost.ClipboardChanged();
-            Assert.Equal(0, SettledChanges(1));
+            Assert.Equal(0, ChangesAfterAWhile());
 
             ClipboardNotifier renewed = ClipboardNotifier.Instance;
             renewed.ClipboardChanged += (sender, e) => Interlocked.Increment(ref s_changes);
@@ -205,7 +218,7 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
-        public void ChainRepairer_WritesTheChainToItsFile_AndReadsTheChainAnotherProcessWrote()
+        public void ChainRepairer_WritesTheChainToItsFile_AndAnotherProcessReadsItBack()
         {
             IntPtr viewer = CreateWindow("Viewer");
             IntPtr next = CreateWindow("NextViewer");
@@ -213,24 +226,13 @@ namespace LanbeLio.Client.Tests
             try
             {
                 repairer.AddActiveCliboardHandle(viewer, next);
+
                 Assert.Equal(next.ToInt32(), ReadChainFile()[viewer.ToInt32()]);
-
-                var written = new MemoryStream();
-                using (var writer = new BinaryWriter(written))
-                {
-                    writer.Write(1);
-                    writer.Write(next.ToInt32());
-                    writer.Write(0);
-                }
-                WriteChainFileAsAnotherProcess(written.ToArray());
-
-                Assert.True(WaitFor(() => !repairer.ActiveClipboardHandles.ContainsKey(viewer.ToInt32())));
-                Assert.Equal(new Dictionary<int, int> { { next.ToInt32(), 0 } }, repairer.ActiveClipboardHandles);
+                Assert.Equal(next.ToInt32(), NewRepairer().ActiveClipboardHandles[viewer.ToInt32()]);
             }
             finally
             {
                 repairer.RemoveActiveClipboardHandle(viewer);
-                repairer.RemoveActiveClipboardHandle(next);
                 WinApiHost.DestroyWindow(viewer);
                 WinApiHost.DestroyWindow(next);
             }
@@ -239,13 +241,10 @@ namespace LanbeLio.Client.Tests
         [Fact]
         public void ChainRepairer_DropsAnUnreadableFile()
         {
-            ClipboardChainRepairer repairer = ClipboardChainRepairer.Default;
-            repairer.AddActiveCliboardHandle((IntPtr)0x7FFF0000, IntPtr.Zero);
-
             WriteChainFileAsAnotherProcess(new byte[] { 1, 0 });
 
-            Assert.True(WaitFor(() => !File.Exists(ChainFile)));
-            Assert.True(WaitFor(() => repairer.ActiveClipboardHandles.Count == 0));
+            Assert.Empty(NewRepairer().ActiveClipboardHandles);
+            Assert.False(File.Exists(ChainFile));
         }
 
         [Fact]

@@ -77,14 +77,34 @@ namespace LanbeLio.Client.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the action while the host gives the add-in its main window (as Excel's Application.Hwnd does).
+        /// </summary>
+        private static void WithHostWindow(IntPtr hWnd, Action action)
+        {
+            OfficeApplicationWindow.GetWindowHandleCallback = () => hWnd;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                OfficeApplicationWindow.GetWindowHandleCallback = null;
+            }
+        }
+
         [Fact]
-        public void OfficeApplicationWindow_FindsTheMainWindowByClass_AndGivesItsRectangle()
+        public void OfficeApplicationWindow_FindsTheMainWindowByClass_AndGivesTheRectangleOfTheHostsWindow()
         {
             using (var excel = new ExcelWindows())
             {
                 Assert.Equal(excel.Main, OfficeApplicationWindow.Default.ExcelHandle);
-                Assert.Equal(excel.Main, OfficeApplicationWindow.Default.Handle);
-                Assert.Equal(ExcelWindows.Bounds, OfficeApplicationWindow.GetWindowRect());
+
+                WithHostWindow(excel.Main, () =>
+                {
+                    Assert.Equal(excel.Main, OfficeApplicationWindow.Default.Handle);
+                    Assert.Equal(ExcelWindows.Bounds, OfficeApplicationWindow.GetWindowRect());
+                });
             }
         }
 
@@ -92,7 +112,7 @@ namespace LanbeLio.Client.Tests
         public void OfficeApplicationWindow_StaleHandle_FallsBackToTheMainWindowOfThisProcess()
         {
             var stale = new ExcelWindows();
-            Assert.Equal(stale.Main, OfficeApplicationWindow.Default.Handle);
+            WithHostWindow(stale.Main, () => Assert.Equal(stale.Main, OfficeApplicationWindow.Default.Handle));
             stale.Dispose();
 
             var otherBounds = new Rectangle(0, 0, 300, 200);
@@ -127,11 +147,14 @@ namespace LanbeLio.Client.Tests
                         handled = true;
                     }
                 };
-                using (OfficeApplicationWindow.HookWindow(proc))
+                WithHostWindow(excel.Main, () =>
                 {
-                    Assert.Equal((IntPtr)42, User32.SendMessage(excel.Main, WM_USER, IntPtr.Zero, IntPtr.Zero));
-                    Assert.Equal(IntPtr.Zero, User32.SendMessage(excel.Main, WM_USER + 1, (IntPtr)7, IntPtr.Zero));
-                }
+                    using (OfficeApplicationWindow.HookWindow(proc))
+                    {
+                        Assert.Equal((IntPtr)42, User32.SendMessage(excel.Main, WM_USER, IntPtr.Zero, IntPtr.Zero));
+                        Assert.Equal(IntPtr.Zero, User32.SendMessage(excel.Main, WM_USER + 1, (IntPtr)7, IntPtr.Zero));
+                    }
+                });
                 User32.SendMessage(excel.Main, WM_USER, IntPtr.Zero, IntPtr.Zero);
 
                 Assert.Equal(new[] { WM_USER, WM_USER + 1 }, messages.Select(m => m.Msg));
@@ -283,6 +306,36 @@ namespace LanbeLio.Client.Tests
             OfficeReadinessTests.TestExcelAutomationPossible();
 
             Assert.True(OfficeReadinessTests.ExcelAutomationPossible);
+        }
+
+        [Fact]
+        public void IsExcelEditMode_AndProtectedViewMode_OnTheHostsApplication()
+        {
+            using (var mainWindow = new ExcelHost.MainWindow())
+            {
+                try
+                {
+                    var application = new ExcelHost.ExcelApplication(mainWindow);
+                    mainWindow.Show();
+                    Application.DoEvents();
+
+                    Assert.False(OfficeReadinessTests.IsExcelEditMode(application));
+                    Assert.False(OfficeReadinessTests.isExcelProtectedViewMode(application));
+
+                    // the user clicks in the cell editor
+                    mainWindow.Activate();
+                    mainWindow.Controls[0].Focus();
+                    Application.DoEvents();
+
+                    Assert.True(mainWindow.IsEditingCell);
+                    Assert.True(OfficeReadinessTests.IsExcelEditMode(application));
+                    Assert.True(application.Interactive);
+                }
+                finally
+                {
+                    WinApiHost.DestroyWindow(mainWindow.Hwnd);
+                }
+            }
         }
 
         [Fact]

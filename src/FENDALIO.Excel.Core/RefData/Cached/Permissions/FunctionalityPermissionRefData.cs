@@ -8,7 +8,6 @@ using FENDALIO.Utilities.Helper;
 using FENDALIO.Settings;
 using LanbeLio.Excel.External;
 using ProtoBuf;
-using FENDALIO.UIHelper;
 
 namespace LanbeLio.Client.Permissions
 {
