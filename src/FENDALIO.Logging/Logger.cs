@@ -69,7 +69,11 @@ namespace FENDALIO.Logging
             lock (_lock)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(LogFilePath));
-                File.AppendAllText(LogFilePath, line);
+                // others may read the log while it is written
+                using (var writer = new StreamWriter(new FileStream(LogFilePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite)))
+                {
+                    writer.Write(line);
+                }
             }
         }
     }

@@ -10,6 +10,7 @@ using IqAddinLib;
 using LanbeLio.Client;
 using LanbeLio.Client.Net;
 using LanbeLio.Client.Permissions;
+using LanbeLio.Client.Windows;
 using Microsoft.Practices.Prism.Modularity;
 
 namespace MELMEFENAddin
@@ -64,6 +65,8 @@ namespace MELMEFENAddin
         {
             // Excel calls on its UI thread: that thread becomes the add-in's UI thread.
             _ = MainUiThreadInvoker.Default;
+            var excel = (Microsoft.Office.Interop.Excel.Application)application;
+            OfficeApplicationWindow.GetWindowHandleCallback = () => new IntPtr(excel.Hwnd);
             new PrismBootstrapperBase().Run();
             foreach (ModuleInfo module in ServiceLocator.Current.GetInstance<IModuleCatalog>().Modules)
             {

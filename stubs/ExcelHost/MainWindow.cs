@@ -33,7 +33,7 @@ namespace ExcelHost
             int processId = Process.GetCurrentProcess().Id;
             Rectangle desk = RectangleToScreen(ClientRectangle);
             Rectangle editor = RectangleToScreen(_cellEditor.Bounds);
-            _xlMain = WinApiHost.CreateWindow(IntPtr.Zero, "XLMAIN", Caption, Bounds, processId);
+            _xlMain = WinApiHost.CreateWindow(IntPtr.Zero, "XLMAIN", Caption, Bounds, processId, handle: Handle);
             IntPtr xlDesk = WinApiHost.CreateWindow(_xlMain, "XLDESK", "", desk, processId);
             _workbookWindow = WinApiHost.CreateWindow(xlDesk, "EXCEL7", "Book1", desk, processId);
             _cellEditWindow = WinApiHost.CreateWindow(xlDesk, "EXCEL6", "", editor, processId);

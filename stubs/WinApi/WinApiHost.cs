@@ -24,7 +24,7 @@ namespace WinApiStub
         private static DeliverProc s_deliver;
 
         [DllImport(c_library, CharSet = CharSet.Unicode)]
-        private static extern IntPtr winapi_stub_create_window(IntPtr parent, string className, string caption,
+        private static extern IntPtr winapi_stub_create_window(IntPtr hwnd, IntPtr parent, string className, string caption,
             int x, int y, int width, int height, int processId, [MarshalAs(UnmanagedType.Bool)] bool enabled);
 
         [DllImport(c_library)]
@@ -53,12 +53,13 @@ namespace WinApiStub
         private static extern void winapi_stub_set_delivery(DeliverProc deliver);
 
         /// <summary>
-        /// Creates a window: a top-level one when parent is IntPtr.Zero, else a child of parent.
+        /// Creates a window: a top-level one when parent is IntPtr.Zero, else a child of parent;
+        /// with <paramref name="handle"/>, the window of the host that has that handle stands for it.
         /// </summary>
         /// <returns>Its handle</returns>
-        public static IntPtr CreateWindow(IntPtr parent, string className, string caption, Rectangle bounds, int processId, bool enabled = true)
+        public static IntPtr CreateWindow(IntPtr parent, string className, string caption, Rectangle bounds, int processId, bool enabled = true, IntPtr handle = default(IntPtr))
         {
-            return winapi_stub_create_window(parent, className, caption, bounds.X, bounds.Y, bounds.Width, bounds.Height, processId, enabled);
+            return winapi_stub_create_window(handle, parent, className, caption, bounds.X, bounds.Y, bounds.Width, bounds.Height, processId, enabled);
         }
 
         /// <summary>

@@ -750,8 +750,9 @@ EXPORT int StrCmpLogicalW(const WCHAR *a, const WCHAR *b)
 
 /* ================= the stand-in's own entries ================= */
 
-/* Creates a window of the table (a top-level one when parent is 0) and returns its handle. */
-EXPORT HWND winapi_stub_create_window(HWND parent, const WCHAR *className, const WCHAR *caption,
+/* Creates a window of the table (a top-level one when parent is 0) and returns its handle: hwnd when it is not 0
+   (the handle of a host window that stands for this one), else a new one. */
+EXPORT HWND winapi_stub_create_window(HWND hwnd, HWND parent, const WCHAR *className, const WCHAR *caption,
                                       int x, int y, int width, int height, int processId, BOOL enabled)
 {
     struct window *w = calloc(1, sizeof(*w));
@@ -765,8 +766,9 @@ EXPORT HWND winapi_stub_create_window(HWND parent, const WCHAR *className, const
     w->pid = processId;
     w->enabled = enabled;
     pthread_mutex_lock(&s_lock);
-    w->hwnd = s_nextHandle;
-    s_nextHandle += 2;
+    w->hwnd = hwnd ? hwnd : s_nextHandle;
+    if (!hwnd)
+        s_nextHandle += 2;
     if (s_count == s_capacity)
     {
         s_capacity = s_capacity ? 2 * s_capacity : 16;

@@ -194,7 +194,7 @@ namespace LanbeLio.Client.Tests
                 "melmefenProxyPreference", "bogusPreference");
 
             Assert.Null(proxy.Address);
-            Assert.Contains("Invalid ProxyStatusCode: bogusPreference", File.ReadAllText(Logger.Default.LogFilePath));
+            Assert.Contains("Invalid ProxyStatusCode: bogusPreference", AddinStart.ReadLog());
         }
 
         private static string LocalStringCantConnectTitle
@@ -250,7 +250,7 @@ namespace LanbeLio.Client.Tests
             var stopwatch = Stopwatch.StartNew();
             while (stopwatch.Elapsed < TimeSpan.FromSeconds(20))
             {
-                string log = File.Exists(Logger.Default.LogFilePath) ? File.ReadAllText(Logger.Default.LogFilePath) : "";
+                string log = AddinStart.ReadLog();
                 int at = log.IndexOf(marker, StringComparison.Ordinal);
                 if (at >= 0)
                 {

@@ -123,12 +123,12 @@ namespace LanbeLio.Client.Tests
 
     /// <summary>
     /// The add-in started once for the test run as the host starts it: Connect.OnConnection on a UI thread that has
-    /// a window standing for Excel's, with that thread's message loop running.
+    /// the host's main window, with that thread's message loop running.
     /// </summary>
     public static class AddinStart
     {
         private static readonly object _lock = new object();
-        private static Form _officeWindow;
+        private static ExcelHost.MainWindow _officeWindow;
 
         /// <summary>
         /// The service locator that the start set up.
@@ -136,9 +136,12 @@ namespace LanbeLio.Client.Tests
         public static IServiceLocator Locator { get; private set; }
 
         /// <summary>
-        /// The window that stands for Excel's main window in the tests.
+        /// The host's main window (XLMAIN).
         /// </summary>
-        public static IntPtr OfficeWindowHandle { get; private set; }
+        public static ExcelHost.MainWindow HostWindow
+        {
+            get { return _officeWindow; }
+        }
 
         public static void EnsureStarted()
         {
@@ -154,10 +157,9 @@ namespace LanbeLio.Client.Tests
                 {
                     try
                     {
-                        _officeWindow = new Form { Text = "Microsoft Excel - Book1" };
-                        OfficeWindowHandle = _officeWindow.Handle;
+                        _officeWindow = new ExcelHost.MainWindow();
                         Array custom = new object[0];
-                        new Connect().OnConnection(null, Extensibility.ext_ConnectMode.ext_cm_Startup, null, ref custom);
+                        new Connect().OnConnection(new ExcelHost.ExcelApplication(_officeWindow), Extensibility.ext_ConnectMode.ext_cm_Startup, null, ref custom);
                         Locator = ServiceLocator.Current;
                     }
                     catch (Exception e)
@@ -175,6 +177,17 @@ namespace LanbeLio.Client.Tests
                 {
                     throw new InvalidOperationException("The add-in did not start.", error);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The add-in's log, read while the add-in may write it.
+        /// </summary>
+        public static string ReadLog()
+        {
+            using (var reader = new StreamReader(new FileStream(FENDALIO.Logging.Logger.Default.LogFilePath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
             }
         }
 

@@ -290,12 +290,10 @@ namespace LanbeLio.Client.Tests
 
         /// <summary>
         /// Logs out on the add-in's UI thread and gives the message that the message box over the Office window showed
-        /// (the test's window stands for Excel's).
+        /// (the host's main window).
         /// </summary>
         private string LogoutMessage()
         {
-            OfficeApplicationWindow.GetWindowHandleDelegate previous = OfficeApplicationWindow.GetWindowHandleCallback;
-            OfficeApplicationWindow.GetWindowHandleCallback = () => AddinStart.OfficeWindowHandle;
             Task<string> reading = Task.Run(() => AddinStart.WithOpenForm(f => f.GetType().Name == "MessageBoxForm", f =>
             {
                 // Mono's message box keeps its text in msgbox_text
@@ -303,18 +301,11 @@ namespace LanbeLio.Client.Tests
                 f.Close();
                 return text;
             }));
-            try
+            AddinStart.OnUiThread(() =>
             {
-                AddinStart.OnUiThread(() =>
-                {
-                    _manager.Logout(false);
-                    return true;
-                });
-            }
-            finally
-            {
-                OfficeApplicationWindow.GetWindowHandleCallback = previous;
-            }
+                _manager.Logout(false);
+                return true;
+            });
             return reading.Result;
         }
     }

@@ -1,4 +1,3 @@
-using System.IO;
 using CommonServiceLocator;
 using FENDALIO.Logging;
 using FENDALIO.Utilities.Helper;
@@ -31,7 +30,7 @@ namespace LanbeLio.Client.Tests
             Assert.NotNull(ServiceLocator.Current.GetInstance<IUserInteractionService>());
             Assert.IsType<FileDialogService>(ServiceLocator.Current.GetInstance<IFileDialogService>());
 
-            string log = File.ReadAllText(Logger.Default.LogFilePath);
+            string log = AddinStart.ReadLog();
             Assert.Contains("Module ClientModule: Initialized", log);
             Assert.Contains("Module OfficeUIModule: Initialized", log);
         }

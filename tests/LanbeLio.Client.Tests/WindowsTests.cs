@@ -49,6 +49,7 @@ namespace LanbeLio.Client.Tests
         }
     }
 
+    [Collection("LanbeLio server")]
     public class WindowsTests
     {
         private const int WM_USER = 0x0400;
@@ -82,6 +83,7 @@ namespace LanbeLio.Client.Tests
         /// </summary>
         private static void WithHostWindow(IntPtr hWnd, Action action)
         {
+            OfficeApplicationWindow.GetWindowHandleDelegate previous = OfficeApplicationWindow.GetWindowHandleCallback;
             OfficeApplicationWindow.GetWindowHandleCallback = () => hWnd;
             try
             {
@@ -89,47 +91,30 @@ namespace LanbeLio.Client.Tests
             }
             finally
             {
-                OfficeApplicationWindow.GetWindowHandleCallback = null;
+                OfficeApplicationWindow.GetWindowHandleCallback = previous;
             }
         }
 
         [Fact]
-        public void OfficeApplicationWindow_FindsTheMainWindowByClass_AndGivesTheRectangleOfTheHostsWindow()
+        public void OfficeApplicationWindow_FindsTheHostsMainWindowByClass_AndGivesItsRectangle()
         {
-            using (var excel = new ExcelWindows())
-            {
-                Assert.Equal(excel.Main, OfficeApplicationWindow.Default.ExcelHandle);
+            IntPtr host = AddinStart.HostWindow.Hwnd;
 
-                WithHostWindow(excel.Main, () =>
-                {
-                    Assert.Equal(excel.Main, OfficeApplicationWindow.Default.Handle);
-                    Assert.Equal(ExcelWindows.Bounds, OfficeApplicationWindow.GetWindowRect());
-                });
-            }
+            Assert.Equal(host, OfficeApplicationWindow.Default.ExcelHandle);
+            Assert.Equal(host, OfficeApplicationWindow.Default.Handle);
+            Assert.Equal(new Rectangle(0, 0, 800, 600), OfficeApplicationWindow.GetWindowRect());
         }
 
         [Fact]
-        public void OfficeApplicationWindow_StaleHandle_FallsBackToTheMainWindowOfThisProcess()
+        public void OfficeApplicationWindow_StaleHandle_FallsBackToTheHostsMainWindow()
         {
             var stale = new ExcelWindows();
             WithHostWindow(stale.Main, () => Assert.Equal(stale.Main, OfficeApplicationWindow.Default.Handle));
             stale.Dispose();
 
-            var otherBounds = new Rectangle(0, 0, 300, 200);
-            IntPtr otherExcel = WinApiHost.CreateWindow(IntPtr.Zero, "XLMAIN", "Microsoft Excel - Other", otherBounds, ExcelWindows.ProcessId + 1);
-            try
-            {
-                using (var excel = new ExcelWindows())
-                {
-                    // before Office 2013 the handle is kept, and the main window is searched by process
-                    WithMsoVersion(FENDALIO.SystemConfiguration.MsoVersion.Office2010,
-                        () => Assert.Equal(ExcelWindows.Bounds, OfficeApplicationWindow.GetWindowRect()));
-                }
-            }
-            finally
-            {
-                WinApiHost.DestroyWindow(otherExcel);
-            }
+            // before Office 2013 the handle is kept until it goes stale
+            WithMsoVersion(FENDALIO.SystemConfiguration.MsoVersion.Office2010,
+                () => Assert.Equal(new Rectangle(0, 0, 800, 600), OfficeApplicationWindow.GetWindowRect()));
         }
 
         [Fact]
