@@ -7,6 +7,7 @@ using System.Security.Principal;
 using FENDALIO.UIHelper;
 using FENDALIO.Utilities.Helper;
 using FENDALIO.Utilities.Enums;
+using WELRINIX.Clients.Office.Common.Storage.Folder;
 using FENDALIO.Settings;
 using FENDALIO.Logging;
 using LanbeLio.Client.Services;

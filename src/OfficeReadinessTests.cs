@@ -1,5 +1,7 @@
 #region Using Directives
 
+using FENDALIO.Logging;
+using FENDALIO.Utilities.Helper;
 
 using LanbeLio.Client.Native;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using LanbeLio.Client.Native;
 using LanbeLio.Client.Native.Constants;
+using FENDALIO.Logging;
 
 namespace LanbeLio.Client.Windows
 {

@@ -13,8 +13,6 @@ namespace LanbeLio.Client.Settings
         public ExtendedXmlTextReader(XmlSettingsReaderUpdateMode updateMode, TextReader input)
             : base(input)
         {
-            if (updateMode != XmlSettingsReaderUpdateMode.NoUpdate)
-                throw new NotSupportedException(String.Format("Update mode {0} is not supported.", updateMode));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.Practices.Prism.Modularity;
 using LanbeLio.Client.IO;
 using LanbeLio.Client.Native;
 using LanbeLio.Client.Native.Types;

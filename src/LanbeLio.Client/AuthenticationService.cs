@@ -1,6 +1,7 @@
 using System;
 using LanbeLio.Client;
 using LanbeLio.Client.InternalServices.Interfaces;
+using FENDALIO.Logging;
 
 namespace LanbeLio.Client
 {

@@ -3,7 +3,10 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Events;
 using FENDALIO.Logging;
 using System.Windows;
+using LanbeLio.Utilities;
+using IqAddinLib;
 using LanbeLio.Client.InternalServices.Interfaces;
+using Microsoft.Practices.Prism.Modularity;
 
 namespace LanbeLio.Client
 {

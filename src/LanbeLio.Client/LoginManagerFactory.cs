@@ -1,4 +1,5 @@
 using System;
+using FENDALIO.Logging;
 
 namespace LanbeLio.Client
 {

@@ -1,9 +1,13 @@
 using System.Windows;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.UnityExtensions;
+using Microsoft.Practices.Prism.Regions;
+using FENDALIO.Logging;
 using System.Diagnostics.CodeAnalysis;
+using LanbeLio.Utilities;
 using FENDALIO.Utilities.Helper;
 using System.Globalization;
+using LanbeLio.Client.InternalServices.Interfaces;
 
 namespace LanbeLio.Client
 {

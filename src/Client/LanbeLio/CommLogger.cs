@@ -6,6 +6,8 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 
+using FENDALIO.Logging;
+using FENDALIO.Utilities;
 using FENDALIO.Utilities.Helper;
 
 namespace LanbeLio.Client

@@ -2,8 +2,11 @@ using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
+using FENDALIO.Logging;
 using LanbeLio.Client.Groups;
+using FENDALIO.Settings;
 using System.Windows;
+using FENDALIO.Utilities.Helper;
 using LanbeLio.Caching;
 
 namespace LanbeLio.Client {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using FENDALIO.Utilities;
 using System.Text;
 using System.Net.NetworkInformation;
 

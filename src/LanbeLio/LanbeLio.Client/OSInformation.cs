@@ -4,6 +4,7 @@ using LanbeLio.Client.Native;
 using LanbeLio.Client.Native.Types;
 using FENDALIO.Logging;
 using System.Collections.Generic;
+using FENDALIO.SystemConfiguration;
 
 namespace LanbeLio.Client
 {

@@ -12,6 +12,8 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
 using FENDALIO.Logging;
+using FENDALIO.Utilities;
+using Microsoft.Practices.Prism;
 using System.ServiceModel;
 using Microsoft.Practices.Prism.Events;
 using CommonServiceLocator;

@@ -1,5 +1,7 @@
 using System;
 using System.Threading;
+using FENDALIO.Logging;
+using LanbeLio.Data;
 namespace LanbeLio.Client.SharedMemory
 {
     [Serializable]

@@ -1,5 +1,6 @@
 using Microsoft.Practices.Prism.Events;
 using LanbeLio.Client.Groups;
+using FENDALIO.Settings;
 
 namespace LanbeLio.Client.Events
 {    

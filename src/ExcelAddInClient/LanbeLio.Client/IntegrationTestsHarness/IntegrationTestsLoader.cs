@@ -11,7 +11,11 @@ using System.Windows.Controls.Primitives;
 using LanbeLio.Client;
 using LanbeLio.Client.IO;
 using FENDALIO.Logging;
+using FENDALIO.Utilities;
 using FENDALIO.Utilities.Helper;
+using FENDALIO.Utilities.Enums;
+using FENDALIO.SystemConfiguration;
+using VBA =Microsoft.Office.Interop.Excel;
 
 namespace LanbeLio.Client.IntegrationTestsHarness {
 

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
+using FENDALIO;
 using FENDALIO.Logging;
 using LanbeLio.Client.Native;
 

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using LanbeLio.Client.Exceptions;
 using FENDALIO.Logging;
 using FENDALIO.Utilities.Helper;
+using FENDALIO.Utilities;
 using Enums = FENDALIO.Utilities.Enums;
 
 namespace LanbeLio.Client.Windows

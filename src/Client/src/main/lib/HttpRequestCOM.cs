@@ -8,6 +8,7 @@ using FENDALIO.Logging;
 using FENDALIO.Settings;
 using FENDALIO.UIHelper;
 using LanbeLio.Client.Net;
+using FENDALIO.Utilities.Helper;
 
 namespace LanbeLio.Client.Net
 {

@@ -4,7 +4,9 @@ using System.Security;
 using System.Threading;
 using System.Globalization;
 using System.Security.Cryptography;
+using FENDALIO.Utilities;
 using FENDALIO.Utilities.Helper;
+using FENDALIO.Utilities.Enums;
 
 namespace LanbeLio.Client.Net
 {

@@ -8,6 +8,8 @@ using FENDALIO.Utilities.Helper;
 using FENDALIO.Settings;
 using LanbeLio.Excel.External;
 using ProtoBuf;
+using FENDALIO.UIHelper;
+using LanbeLio.Client.InternalServices;
 
 namespace LanbeLio.Client.Permissions
 {

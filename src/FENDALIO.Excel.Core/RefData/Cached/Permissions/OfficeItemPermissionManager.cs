@@ -2,6 +2,9 @@ using System;
 using System.Linq;
 using System.Threading;
 using LanbeLio.Excel.External;
+using FENDALIO.Settings;
+using FENDALIO.Logging;
+using FENDALIO.Utilities.Helper;
 
 namespace LanbeLio.Client.Permissions
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using LanbeLio.Client.Native;
 using FENDALIO.Logging;
 using FENDALIO.Utilities.Helper;
+using FENDALIO.Utilities;
 
 namespace LanbeLio.Client.Windows
 {

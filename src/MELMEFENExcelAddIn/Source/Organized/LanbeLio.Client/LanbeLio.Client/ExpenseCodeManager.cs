@@ -5,8 +5,11 @@ namespace LanbeLio.Client
     using System.Linq;
     using System.Windows;
 
+    using FENDALIO.Utilities;
+    using FENDALIO.Utilities.Helper;
     using System.Management;
     using Microsoft.Win32;
+    using FENDALIO.Logging;
     using System.Windows.Controls;
     using System.Windows.Documents;
 

@@ -10,6 +10,7 @@ namespace LanbeLio.Client
     using System.Windows.Media;
 
     using FENDALIO.Logging;
+    using FENDALIO.Utilities;
     using FENDALIO.Utilities.Helper;
 
     using Microsoft.Win32;
