@@ -193,6 +193,15 @@ namespace FENDALIO.Utilities.Helper
             set { Set("UserDefaultGroupId", value); }
         }
 
+        /// <summary>
+        /// The expense codes the user has used, most recent first.
+        /// </summary>
+        public string[] ExpenseCodes
+        {
+            get { return Get("ExpenseCodes", new string[0]); }
+            set { Set("ExpenseCodes", value); }
+        }
+
         public bool IsPrerequisiteInstalled
         {
             get { return Get("IsPrerequisiteInstalled", 0) != 0; }

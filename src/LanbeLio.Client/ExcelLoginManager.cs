@@ -23,7 +23,13 @@ namespace LanbeLio.Client
         private const string SAML_SSO_SESS_EXPIRE_UTC_COOKIE = "SP_SAML_SSO_SESS_EXPIRE_UTC";
 
         /// <summary>
-        /// Logs in through the Authenticate web service. The SAML cookies of the response mark a SAML user.
+        /// Whether the access token of the logged-in SAML user is renewed in the background.
+        /// </summary>
+        private bool _isRenewingAccessToken;
+
+        /// <summary>
+        /// Logs in through the Authenticate web service, with the current expense code when one is set. The SAML cookies of
+        /// the response mark a SAML user, who then gets the access token and keeps it renewed.
         /// </summary>
         protected override bool OnLogin(bool requestFirstLoginSettingsOnSuccess)
         {
@@ -37,8 +43,17 @@ namespace LanbeLio.Client
             {
                 var auth = new AuthenticateService();
                 auth.CookieContainer = CookieJar.Get();
-                loggedIn = auth.PluginWebServiceAuth(RegistryOfficeSettings.Default.Username, RegistryOfficeSettings.Default.EncryptedPassword,
-                                                     MachineInformation.GetMacAddress(), RegistryOfficeSettings.Default.ProcessName);
+                string expenseCode = WebUtility.HtmlEncode(ExpenseCodeManager.Default.GetExpenseCode());
+                if (string.IsNullOrEmpty(expenseCode))
+                {
+                    loggedIn = auth.PluginWebServiceAuth(RegistryOfficeSettings.Default.Username, RegistryOfficeSettings.Default.EncryptedPassword,
+                                                         MachineInformation.GetMacAddress(), RegistryOfficeSettings.Default.ProcessName);
+                }
+                else
+                {
+                    loggedIn = auth.PluginWebServiceAuthExpCode(RegistryOfficeSettings.Default.Username, RegistryOfficeSettings.Default.EncryptedPassword,
+                                                                MachineInformation.GetMacAddress(), expenseCode, RegistryOfficeSettings.Default.ProcessName);
+                }
             }
             catch (UserCanceledException)
             {
@@ -59,10 +74,33 @@ namespace LanbeLio.Client
                     SAMLTokens.Default.SP_SAML_JWT_COOKIE = cookies[SAML_JWT_COOKIE].Value;
                     SAMLTokens.Default.SP_SAML_SSO_SESS_EXPIRE_UTC = cookies[SAML_SSO_SESS_EXPIRE_UTC_COOKIE].Value;
                     GetSAMLAccessTokenMetaData();
+                    SAMLAccessTokenUpdateManager.Default.AcquireAccessToken();
+                    if (!_isRenewingAccessToken)
+                    {
+                        SAMLAccessTokenUpdateManager.Default.Start();
+                        _isRenewingAccessToken = true;
+                    }
                 }
                 OnLoginSuccessful(requestFirstLoginSettingsOnSuccess);
             }
             return loggedIn;
+        }
+
+        /// <summary>
+        /// Logs out; a successful logout ends the SAML session and marks the user as logged out.
+        /// </summary>
+        protected override bool OnLogout(bool suppressResponseMessage)
+        {
+            bool loggedOut = base.OnLogout(suppressResponseMessage);
+            if (loggedOut)
+            {
+                SAMLAccessTokenUpdateManager.Default.Shutdown();
+                _isRenewingAccessToken = false;
+                SAMLTokens.Default.ClearTokens();
+                CoreSettings.Instance.IsMELMEFENLoggedIn = false;
+                CoreSettings.Instance.Save();
+            }
+            return loggedOut;
         }
 
         /// <summary>

@@ -68,7 +68,10 @@ namespace LanbeLio.Client
                 try
                 {
                     var menu = new XmlDocument();
-                    menu.Load(MenuXmlPath);
+                    using (FileStream file = File.OpenRead(MenuXmlPath))
+                    {
+                        menu.Load(file);
+                    }
                     return menu;
                 }
                 finally

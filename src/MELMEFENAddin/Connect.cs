@@ -1,17 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using CommonServiceLocator;
 using Extensibility;
 using FENDALIO.Logging;
 using FENDALIO.Settings;
 using FENDALIO.UIHelper;
 using IqAddinLib;
 using LanbeLio.Client;
+using LanbeLio.Client.IntegrationTestsHarness;
 using LanbeLio.Client.Net;
 using LanbeLio.Client.Permissions;
+using LanbeLio.Client.SAML;
 using LanbeLio.Client.Windows;
-using Microsoft.Practices.Prism.Modularity;
 
 namespace MELMEFENAddin
 {
@@ -29,7 +29,7 @@ namespace MELMEFENAddin
         public Connect()
         {
             _events.Connection += Start;
-            _events.StartupComplete += CheckFirstLogin;
+            _events.StartupComplete += Started;
             _events.Disconnection += Stop;
         }
 
@@ -67,16 +67,16 @@ namespace MELMEFENAddin
             _ = MainUiThreadInvoker.Default;
             var excel = (Microsoft.Office.Interop.Excel.Application)application;
             OfficeApplicationWindow.GetWindowHandleCallback = () => new IntPtr(excel.Hwnd);
-            new PrismBootstrapperBase().Run();
-            foreach (ModuleInfo module in ServiceLocator.Current.GetInstance<IModuleCatalog>().Modules)
+            if (Prerequisites.IsPrerequisiteMissing())
             {
-                Logger.Default.Info("Module " + module.ModuleName + ": " + module.State);
+                return;
             }
+            new PrismBootstrapperBase().Run();
             CoreSettings.Instance.EnsureLoaded();
             HttpWebRequestUtilities.ConfigureServicePointMgr();
             HttpWebRequestUtilities.SetupSOAPLogging();
             LoginManagerFactory.Initialize(new ExcelLoginManager());
-            ExpenseCodeManager.Initialize(DefaultExpenseCodeProvider.Instance);
+            ExpenseCodeManager.Initialize(new ExcelExpenseCodeProvider());
             RefDataManager.Initialize(new Dictionary<RefDataType, IRefData>
             {
                 { RefDataType.PluginUtilities, new PluginUtilitiesRefData() },
@@ -86,13 +86,23 @@ namespace MELMEFENAddin
             Logger.Default.Info("LanbeLio add-in connected (" + connectMode + ").");
         }
 
-        private static void CheckFirstLogin(ref Array custom)
+        private static void Started(ref Array custom)
         {
+            if (Prerequisites.IsPrerequisiteMissing())
+            {
+                return;
+            }
             LoginManagerFactory.GetLoginManager().CheckFirstLogin();
+            IntegrationTestsLoader.Default.RunTestsIfConfigured();
         }
 
         private static void Stop(ext_DisconnectMode removeMode, ref Array custom)
         {
+            if (!Prerequisites.IsPrerequisiteMissing())
+            {
+                SAMLAccessTokenUpdateManager.Default.Shutdown();
+                ExpenseCodeManager.Default.Uninitialize();
+            }
             Logger.Default.Info("LanbeLio add-in disconnected (" + removeMode + ").");
         }
     }

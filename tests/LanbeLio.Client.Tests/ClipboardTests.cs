@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using FENDALIO.Utilities.Helper;
 using LanbeLio.Client.Native;
@@ -26,15 +25,12 @@ namespace LanbeLio.Client.Tests
         }
 
         /// <summary>
-        /// A notifier as the process's first: the dispatching window's handlers of the notifiers before it are dropped.
-        /// Its ClipboardChanged counts in s_changes.
+        /// A new notifier, the one before it destroyed. Its ClipboardChanged counts in s_changes.
         /// </summary>
         private static ClipboardNotifier NewNotifier(bool formatListeners)
         {
             WinApiHost.ConnectNativeWindows();
             ClipboardNotifier.DestroyNotifier();
-            typeof(EventDispatchingNativeWindow).GetField("EventHandler", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(EventDispatchingNativeWindow.Instance, null);
             WinApiHost.SetClipboardFormatListenersAvailable(formatListeners);
             try
             {
@@ -134,17 +130,20 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
-        public void Copy_RaisesClipboardChangedOnce_ForABurstOfCopies()
+        public void Copy_RaisesClipboardChangedOnce_ForABurstOfCopies_AlsoToALateSubscriber()
         {
-            NewNotifier(formatListeners: true);
+            ClipboardNotifier notifier = NewNotifier(formatListeners: true);
             WinApiHost.ClipboardChanged();
             Assert.Equal(1, SettledChanges(1));
 
+            int lateChanges = 0;
+            notifier.ClipboardChanged += (sender, e) => Interlocked.Increment(ref lateChanges);
             for (int i = 0; i < 5; i++)
             {
                 WinApiHost.ClipboardChanged();
             }
             Assert.Equal(2, SettledChanges(2));
+            Assert.Equal(1, lateChanges);
         }
 
         [Fact]
@@ -210,11 +209,13 @@ namespace LanbeLio.Client.Tests
             Assert.Equal(0, ChangesAfterAWhile());
 
             ClipboardNotifier renewed = ClipboardNotifier.Instance;
-            renewed.ClipboardChanged += (sender, e) => Interlocked.Increment(ref s_changes);
+            int renewedChanges = 0;
+            renewed.ClipboardChanged += (sender, e) => Interlocked.Increment(ref renewedChanges);
             Assert.NotSame(notifier, renewed);
 
             WinApiHost.ClipboardChanged();
-            Assert.Equal(1, SettledChanges(1));
+            Assert.True(WaitFor(() => renewedChanges == 1));
+            Assert.Equal(0, ChangesAfterAWhile());
         }
 
         [Fact]

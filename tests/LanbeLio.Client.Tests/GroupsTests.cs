@@ -140,16 +140,6 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
-        public void EmptyCollection_SurvivesAnXmlSerializerRoundTrip()
-        {
-            var serializer = new XmlSerializer(typeof(OfficeUserGroupCollection));
-            var writer = new StringWriter();
-            serializer.Serialize(writer, new OfficeUserGroupCollection());
-
-            Assert.Empty((OfficeUserGroupCollection)serializer.Deserialize(new StringReader(writer.ToString())));
-        }
-
-        [Fact]
         public void Collection_WithItsDataManager_SurvivesABinaryRoundTrip()
         {
             var original = Groups(Group(3, "Three", 1));

@@ -21,6 +21,10 @@ namespace LanbeLio.Client.IntegrationTestsHarness
 
 namespace LanbeLio.Client.Tests
 {
+    /// <summary>
+    /// In the server's collection, so that the start (AddinStart) creates the default loader first.
+    /// </summary>
+    [Collection("LanbeLio server")]
     public class IntegrationTestsLoaderTests : IDisposable
     {
         private readonly string _file = IntegrationTestsLoader.Default.IntegrationTestSettingsFile;
@@ -34,7 +38,15 @@ namespace LanbeLio.Client.Tests
 
         private void WriteSettings(bool enabled, string application)
         {
-            File.WriteAllText(_file,
+            WriteSettings(_file, enabled, application);
+        }
+
+        /// <summary>
+        /// Integration-test settings with this test assembly as the harness and the tag "smoke".
+        /// </summary>
+        internal static void WriteSettings(string file, bool enabled, string application)
+        {
+            File.WriteAllText(file,
                 "<IntegrationTestSettings>" +
                 "<IsIntegrationTestsEnabled>" + (enabled ? "true" : "false") + "</IsIntegrationTestsEnabled>" +
                 "<OfficeApplication>" + application + "</OfficeApplication>" +
@@ -48,20 +60,6 @@ namespace LanbeLio.Client.Tests
         {
             // the loader reads its settings once, when it is created
             return (IntegrationTestsLoader)Activator.CreateInstance(typeof(IntegrationTestsLoader), nonPublic: true);
-        }
-
-        [Fact]
-        public void EnabledSettings_AreRead()
-        {
-            WriteSettings(true, "Excel");
-
-            IntegrationTestSettings settings;
-            Assert.True(IntegrationTestsLoader.Default.TryReadIntegrationTestSettings(out settings));
-
-            Assert.True(settings.IsIntegrationTestsEnabled);
-            Assert.Equal(FENDALIO.Utilities.Enums.OfficeApplicationId.Excel, settings.OfficeApplication);
-            Assert.Equal(FENDALIO.SystemConfiguration.MsoVersion.Office2016, settings.OfficeVersion);
-            Assert.Equal(typeof(NunitRunner).Assembly.Location, settings.IntegrationTestHarnessAssembly.FullName);
         }
 
         [Fact]

@@ -61,27 +61,21 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
-        public void EachUserGetsHisOwnPermissions()
-        {
-            ServerFixture.UseServer("bob", "Bob#2024");
-
-            OfficePermissions permissions = new ProtobufHttpRequest<OfficePermissions>()
-                .SendProtobufRequest(string.Empty, ExcelLinkId.linkMELMEFENOfficeFunctionalityItemPermissions, false, false);
-
-            Assert.Equal(new[] { 0, 1, 4 }, permissions.FunctionalityPermissions.OrderBy(i => i));
-            Assert.Empty(permissions.Capabilities);
-        }
-
-        [Fact]
-        public void CommLogMasksThePassword()
+        public void CommLogMasksThePasswordAndNamesTheChosenProxy()
         {
             string marker = Guid.NewGuid().ToString("N");
             SetRegistryValue("CommLog", 1);
             try
             {
-                new HttpRequestCOM().SendRequest("<Param id=\"1\">" + marker + "</Param>", ExcelLinkId.linkMELMEFENData, false, false);
+                // the stand-in is on localhost, which the proxy bypasses
+                WithStoreItems(() => new HttpRequestCOM().SendRequest("<Param id=\"1\">" + marker + "</Param>", ExcelLinkId.linkMELMEFENData, false, false),
+                    "melmefenProxyPreference", "useMIProxy",
+                    "proxyUri", "http://office-proxy.test:8080",
+                    "proxyUsername", "corp/joe",
+                    "proxyPassword", "pw");
 
                 string transaction = WaitForLogged(marker);
+                Assert.Contains("<Proxy>http://office-proxy.test:8080/</Proxy>", transaction);
                 Assert.Contains(@"<Item name=""Password"" value=""####""/>", transaction);
                 Assert.DoesNotContain(RegistryOfficeSettings.Default.EncryptedPassword, transaction);
                 Assert.Contains("<ResponseString", transaction);

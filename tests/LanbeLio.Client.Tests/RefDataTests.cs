@@ -34,7 +34,7 @@ namespace LanbeLio.Client.Tests
 
         private readonly BaseLoginManager _manager = LoginManagerFactory.GetLoginManager();
         private readonly OfficeItemPermissionManager _permissions = OfficeItemPermissionManager.Default;
-        private readonly string _metadata = Path.Combine(Path.GetTempPath(), "RefDataTests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _metadata = Path.Combine(Path.GetTempPath(), @"RefDataTests\" + Guid.NewGuid().ToString("N"));
 
         private readonly object _metadataBefore = GetRegistryValue(MetadataValueName);
         private readonly string[] _serverBefore =
@@ -285,7 +285,7 @@ namespace LanbeLio.Client.Tests
             Assert.Equal(new[] { "USD", "EUR", "JPY", "REP" }, Values(MenuManager.Default.GetItemsForControl(ControlId.MELMEFENCurrencyTypes)));
             Assert.Equal(new[] { "FY", "FQ", "FH", "LTM" }, Values(MenuManager.Default.GetItemsForControl(ControlId.MELMEFENTimePeriods)));
             var cached = new XmlDocument();
-            cached.Load(Path.Combine(_metadata, Constants.MENU_XML_NAME));
+            cached.LoadXml(File.ReadAllText(Path.Combine(_metadata, Constants.MENU_XML_NAME)));
             Assert.Equal(3, cached.SelectNodes("//MenuSet[@id='0']/Control").Count);
         }
 
@@ -344,79 +344,53 @@ namespace LanbeLio.Client.Tests
 
         // expense codes
 
-        [Fact]
-        public void TheStartsProviderKeepsNoExpenseCode()
+        [Theory]
+        [InlineData("EXP-1 EXP-2 EXP-3", "EXP-300 EXP-3 EXP-2 EXP-1")]
+        [InlineData("EXP-1 EXP-2 EXP-3 EXP-4 EXP-5 EXP-6",
+                    "EXP-300 EXP-6 EXP-5 EXP-4 EXP-3 --------------- EXP-1 EXP-2 EXP-3 EXP-300 EXP-4 EXP-5 EXP-6")]
+        public void ExpenseCodesAreKeptMostRecentFirstAndAfterANewStart(string added, string properList)
         {
-            ExpenseCodeManager.Default.SetExpenseCode("EXP-42");
-
-            Assert.Null(ExpenseCodeManager.Default.GetExpenseCode());
-            Assert.True(ExpenseCodeManager.Default.EnsureExpenseCodeIfRequired());
-            Assert.Empty(ExpenseCodeManager.Default.GetProperExpenseCodeList());
-        }
-
-        [Fact]
-        public void TheExpenseCodeFollowsTheProvider()
-        {
-            var provider = new ListExpenseCodeProvider("EXP-1", "EXP-2");
-            ExpenseCodeManager.Initialize(provider);
+            ExpenseCodeManager.Default.Save(new string[0]);
             try
             {
-                Assert.Equal(1, provider.Loads);
+                foreach (string code in added.Split(' '))
+                {
+                    ExpenseCodeManager.Default.AddExpenseCode(code);
+                }
+                ExpenseCodeManager.Default.SetExpenseCode("EXP-300");
 
-                ExpenseCodeManager.Default.SetExpenseCode("EXP-2");
-                Assert.Equal("EXP-2", provider.CurrentExpenseCode);
-                Assert.Equal("EXP-2", ExpenseCodeManager.Default.GetExpenseCode());
+                Assert.Equal("EXP-300", ExpenseCodeManager.Default.GetExpenseCode());
+                Assert.Equal(properList.Split(' '), ExpenseCodeManager.Default.GetProperExpenseCodeList());
 
-                ExpenseCodeManager.Default.SetExpenseCodeToDefault();
-                Assert.Equal("EXP-1", ExpenseCodeManager.Default.GetExpenseCode());
-
+                // the host disconnects the add-in, and a new start reads the codes again
+                string[] recentFirst = ExpenseCodeManager.Default.ExpenseCodes.ToArray();
+                Array custom = new object[0];
+                new MELMEFENAddin.Connect().OnDisconnection(Extensibility.ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+                ExpenseCodeManager.Initialize(new ExcelExpenseCodeProvider());
+                Assert.Equal(recentFirst, ExpenseCodeManager.Default.ExpenseCodes);
+            }
+            finally
+            {
                 ExpenseCodeManager.Default.ClearCurrentExpenseCode();
-                Assert.Null(ExpenseCodeManager.Default.GetExpenseCode());
-
-                ExpenseCodeManager.Default.AddExpenseCode("EXP-3");
-                Assert.Equal(new[] { "EXP-1", "EXP-2", "EXP-3" }, ExpenseCodeManager.Default.ExpenseCodes);
-            }
-            finally
-            {
-                ExpenseCodeManager.Initialize(DefaultExpenseCodeProvider.Instance);
+                ExpenseCodeManager.Default.Save(new string[0]);
             }
         }
 
         [Fact]
-        public void LoginAndLogoutReachTheProvider()
+        public void AnExpenseCodeIsRequiredOnlyWhereThePermissionsMakeItMandatory()
         {
-            var provider = new ListExpenseCodeProvider();
-            ExpenseCodeManager.Initialize(provider);
-            try
-            {
-                Assert.True(_manager.EnsureLogin());
-                Assert.Equal(1, provider.Logins);
+            ExpenseCodeManager.Default.ClearCurrentExpenseCode();
+            PermissionsOf("alice", "Alice#2024");
+            Assert.True(ExpenseCodeManager.Default.EnsureExpenseCodeIfRequired());
+            _manager.Logout(true);
 
-                _manager.Logout(true);
-                Assert.Equal(1, provider.Logouts);
-            }
-            finally
-            {
-                ExpenseCodeManager.Initialize(DefaultExpenseCodeProvider.Instance);
-            }
-        }
+            PermissionsOf("dave", "Dave#2024");
+            Assert.False(ExpenseCodeManager.Default.EnsureExpenseCodeIfRequired());
+            ExpenseCodeManager.Default.SetExpenseCode("EXP-7");
+            Assert.True(ExpenseCodeManager.Default.EnsureExpenseCodeIfRequired());
 
-        [Fact]
-        public void ProperExpenseCodeListPutsTheFirstFiveAboveAllSortedFromFiveCodesOn()
-        {
-            try
-            {
-                ExpenseCodeManager.Initialize(new ListExpenseCodeProvider("D", "B", "A", "C"));
-                Assert.Equal(new[] { "D", "B", "A", "C" }, ExpenseCodeManager.Default.GetProperExpenseCodeList());
-
-                ExpenseCodeManager.Initialize(new ListExpenseCodeProvider("F", "D", "B", "E", "A", "C"));
-                Assert.Equal(new[] { "F", "D", "B", "E", "A", "---------------", "A", "B", "C", "D", "E", "F" },
-                    ExpenseCodeManager.Default.GetProperExpenseCodeList());
-            }
-            finally
-            {
-                ExpenseCodeManager.Initialize(DefaultExpenseCodeProvider.Instance);
-            }
+            _manager.Logout(true);
+            Assert.Null(ExpenseCodeManager.Default.GetExpenseCode());
         }
 
         private static readonly OfficeFunctionalityItem[] DefaultItems =
@@ -503,75 +477,6 @@ namespace LanbeLio.Client.Tests
                 {
                     key.SetValue(name, value);
                 }
-            }
-        }
-
-        /// <summary>
-        /// An expense-code provider that keeps its codes in a list and counts what the manager asks of it.
-        /// </summary>
-        private sealed class ListExpenseCodeProvider : IExpenseCodeProvider
-        {
-            private readonly List<string> _codes;
-
-            public ListExpenseCodeProvider(params string[] codes)
-            {
-                _codes = codes.ToList();
-            }
-
-            public int Loads { get; private set; }
-
-            public int Logins { get; private set; }
-
-            public int Logouts { get; private set; }
-
-            public string CurrentExpenseCode { get; set; }
-
-            public IEnumerable<string> ExpenseCodes
-            {
-                get { return _codes; }
-            }
-
-            public bool HasExpenseCodeIfRequired()
-            {
-                return CurrentExpenseCode != null;
-            }
-
-            public string GetDefaultExpenseCode()
-            {
-                return _codes.FirstOrDefault();
-            }
-
-            public void ClearExpenseCode()
-            {
-                CurrentExpenseCode = null;
-            }
-
-            public void AddExpenseCode(string code)
-            {
-                _codes.Add(code);
-            }
-
-            public void LoadExpenseCodes()
-            {
-                Loads++;
-            }
-
-            public void SaveExpenseCodes()
-            {
-            }
-
-            public void SaveExpenseCodes(IEnumerable<string> newList)
-            {
-            }
-
-            public void OnLogin()
-            {
-                Logins++;
-            }
-
-            public void OnLogout()
-            {
-                Logouts++;
             }
         }
     }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using CommonServiceLocator;
@@ -23,6 +24,8 @@ namespace LanbeLio.Client.Tests
         public const string Root = "localhost:8443";
         public const int Port = 8443;
 
+        private static readonly StringBuilder s_serverLog = new StringBuilder();
+
         private readonly Process _server;
 
         public ServerFixture()
@@ -39,7 +42,13 @@ namespace LanbeLio.Client.Tests
                     WorkingDirectory = folder
                 };
                 _server = Process.Start(start);
-                _server.OutputDataReceived += (sender, e) => { };
+                _server.OutputDataReceived += (sender, e) =>
+                {
+                    lock (s_serverLog)
+                    {
+                        s_serverLog.AppendLine(e.Data);
+                    }
+                };
                 _server.ErrorDataReceived += (sender, e) => { };
                 _server.BeginOutputReadLine();
                 _server.BeginErrorReadLine();
@@ -63,6 +72,26 @@ namespace LanbeLio.Client.Tests
                 _server.Kill();
                 _server.WaitForExit(10000);
             }
+        }
+
+        /// <summary>
+        /// Waits for the stand-in to log a line that holds <paramref name="text"/>; false when it does not within 10 s.
+        /// </summary>
+        public static bool ServerLogs(string text)
+        {
+            var stopwatch = Stopwatch.StartNew();
+            while (stopwatch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                lock (s_serverLog)
+                {
+                    if (s_serverLog.ToString().Contains(text))
+                    {
+                        return true;
+                    }
+                }
+                Thread.Sleep(100);
+            }
+            return false;
         }
 
         /// <summary>
@@ -122,8 +151,8 @@ namespace LanbeLio.Client.Tests
     }
 
     /// <summary>
-    /// The add-in started once for the test run as the host starts it: Connect.OnConnection on a UI thread that has
-    /// the host's main window, with that thread's message loop running.
+    /// The add-in started once for the test run as the host starts it: Connect.OnConnection and OnStartupComplete on a
+    /// UI thread that has the host's main window, with that thread's message loop running.
     /// </summary>
     public static class AddinStart
     {
@@ -134,6 +163,11 @@ namespace LanbeLio.Client.Tests
         /// The service locator that the start set up.
         /// </summary>
         public static IServiceLocator Locator { get; private set; }
+
+        /// <summary>
+        /// The tags that the integration tests run at the start were given (settings for Excel, written before the start).
+        /// </summary>
+        public static object IntegrationTestTags { get; private set; }
 
         /// <summary>
         /// The host's main window (XLMAIN).
@@ -159,8 +193,15 @@ namespace LanbeLio.Client.Tests
                     {
                         _officeWindow = new ExcelHost.MainWindow();
                         Array custom = new object[0];
-                        new Connect().OnConnection(new ExcelHost.ExcelApplication(_officeWindow), Extensibility.ext_ConnectMode.ext_cm_Startup, null, ref custom);
+                        var connect = new Connect();
+                        connect.OnConnection(new ExcelHost.ExcelApplication(_officeWindow), Extensibility.ext_ConnectMode.ext_cm_Startup, null, ref custom);
                         Locator = ServiceLocator.Current;
+                        string settings = Path.Combine(RegistryOfficeSettings.Default.UserDataSettingsDirectory, "integrationTestSettings.xml");
+                        IntegrationTestsLoaderTests.WriteSettings(settings, true, "Excel");
+                        connect.OnStartupComplete(ref custom);
+                        File.Delete(settings);
+                        IntegrationTestTags = AppDomain.CurrentDomain.GetData(LanbeLio.Client.IntegrationTestsHarness.NunitRunner.RunMarker);
+                        AppDomain.CurrentDomain.SetData(LanbeLio.Client.IntegrationTestsHarness.NunitRunner.RunMarker, null);
                     }
                     catch (Exception e)
                     {

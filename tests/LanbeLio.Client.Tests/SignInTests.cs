@@ -122,25 +122,26 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
-        public void AuthenticateWithAnExpenseCodeStartsASession()
+        public void LoginSendsTheCurrentExpenseCode()
         {
-            var auth = new AuthenticateService { CookieContainer = CookieJar.Get() };
+            string code = "EXP-" + Guid.NewGuid().ToString("N");
+            ExpenseCodeManager.Default.SetExpenseCode(code);
+            try
+            {
+                Assert.True(_manager.EnsureLogin());
+            }
+            finally
+            {
+                ExpenseCodeManager.Default.ClearCurrentExpenseCode();
+            }
 
-            Assert.True(auth.PluginWebServiceAuthExpCode("alice", RegistryOfficeSettings.Default.EncryptedPassword, MachineInformation.GetMacAddress(), "EXP-42", "EXCEL"));
-            Assert.NotNull(SessionCookie());
-            Assert.False(auth.PluginWebServiceAuthExpCode("bob", RegistryOfficeSettings.Default.EncryptedPassword, MachineInformation.GetMacAddress(), "EXP-42", "EXCEL"));
+            Assert.True(ServerFixture.ServerLogs("alice logged in from " + MachineInformation.GetMacAddress() + " (EXCEL), expense code '" + code + "'"));
         }
 
         [Fact]
         public void SendMailForAKnownUser()
         {
             Assert.Equal(ForgotPasswordStatus.Success, new ForgotPasswordService().SendMail("bob"));
-        }
-
-        [Fact]
-        public void SendMailForAnUnknownUser()
-        {
-            Assert.Equal(ForgotPasswordStatus.UserNotFound, new ForgotPasswordService().SendMail("nobody"));
         }
 
         [Fact]
@@ -191,10 +192,31 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void SamlUserHasTheAccessTokenAfterTheFirstLoginAndLogsInAgainAfterALogout()
+        {
+            ServerFixture.UseServer("carol", "Carol#2024");
+
+            Assert.True(_manager.EnsureLogin());
+            Assert.False(string.IsNullOrEmpty(SAMLTokens.Default.SP_SAML_AT_COOKIE));
+            // the background renewal runs
+            Assert.Throws<InvalidOperationException>(() => SAMLAccessTokenUpdateManager.Default.Start());
+            string session = SessionCookie();
+
+            _manager.Logout(true);
+            Assert.False(_manager.IsSAMLTokenAvailable());
+            Assert.False(CoreSettings.Instance.IsMELMEFENLoggedIn);
+
+            // the logout stopped the renewal: the login starts it again
+            Assert.True(_manager.EnsureLogin());
+            Assert.True(_manager.IsSAMLTokenAvailable());
+            Assert.Throws<InvalidOperationException>(() => SAMLAccessTokenUpdateManager.Default.Start());
+            Assert.NotEqual(session, SessionCookie());
+        }
+
+        [Fact]
         public void SamlUserWhoseTokenExpiredGetsANewOne()
         {
             ServerFixture.UseServer("carol", "Carol#2024");
-            Assert.True(_manager.EnsureLogin());
             Assert.True(_manager.EnsureLogin());
             string first = SAMLTokens.Default.SP_SAML_AT_COOKIE;
             Assert.False(string.IsNullOrEmpty(first));

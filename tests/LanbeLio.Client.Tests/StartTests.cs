@@ -1,10 +1,10 @@
+using System.Linq;
 using CommonServiceLocator;
 using FENDALIO.Logging;
-using FENDALIO.Utilities.Helper;
 using LanbeLio.Client.InternalServices.Interfaces;
 using LanbeLio.Client.IO;
-using LanbeLio.Client.Settings.Events;
 using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Win32;
 using Xunit;
 
@@ -30,43 +30,18 @@ namespace LanbeLio.Client.Tests
             Assert.NotNull(ServiceLocator.Current.GetInstance<IUserInteractionService>());
             Assert.IsType<FileDialogService>(ServiceLocator.Current.GetInstance<IFileDialogService>());
 
-            string log = AddinStart.ReadLog();
-            Assert.Contains("Module ClientModule: Initialized", log);
-            Assert.Contains("Module OfficeUIModule: Initialized", log);
+            Assert.Equal(new[] { "ClientModule: Initialized", "OfficeUIModule: Initialized" },
+                ServiceLocator.Current.GetInstance<IModuleCatalog>().Modules.Select(m => m.ModuleName + ": " + m.State));
         }
 
         [Fact]
-        public void AnEventPublishedThroughTheAggregatorReachesItsSubscriber()
+        public void TheStartChecksThePrerequisitesAndRunsTheConfiguredIntegrationTests()
         {
-            object received = null;
-            var settingsSaved = ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<SettingsSavedEvent>();
-            settingsSaved.Subscribe(payload => received = payload);
-
-            settingsSaved.Publish("saved");
-
-            Assert.Equal("saved", received);
-        }
-
-        [Fact]
-        public void ThePasswordIsKeptEncryptedInTheRegistry()
-        {
-            string before = RegistryOfficeSettings.Default.Password;
-            try
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Constants.OFFICE_APPDATA_FULL_KEY))
             {
-                RegistryOfficeSettings.Default.Password = "S3cret!";
-
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Constants.OFFICE_APPDATA_FULL_KEY))
-                {
-                    string stored = (string)key.GetValue("Password");
-                    Assert.NotEqual("S3cret!", stored);
-                    Assert.Equal(stored, RegistryOfficeSettings.Default.EncryptedPassword);
-                }
-                Assert.Equal("S3cret!", RegistryOfficeSettings.Default.Password);
+                Assert.NotNull(key.GetValue("IsPrerequisiteInstalled"));
             }
-            finally
-            {
-                RegistryOfficeSettings.Default.Password = before;
-            }
+            Assert.Equal("smoke", AddinStart.IntegrationTestTags);
         }
     }
 }

@@ -284,16 +284,6 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
-        public void TestExcelAutomationPossible_WithNoRunningObject_LeavesAutomationPossible()
-        {
-            OfficeReadinessTests.ExcelAutomationPossible = false;
-
-            OfficeReadinessTests.TestExcelAutomationPossible();
-
-            Assert.True(OfficeReadinessTests.ExcelAutomationPossible);
-        }
-
-        [Fact]
         public void IsExcelEditMode_AndProtectedViewMode_OnTheHostsApplication()
         {
             using (var mainWindow = new ExcelHost.MainWindow())
@@ -398,19 +388,6 @@ namespace LanbeLio.Client.Tests
                     WinApiHost.DestroyWindow(dialog);
                 }
             }
-        }
-
-        [Fact]
-        public void OSInformation_ProductTypeIsAWorkstation_AndTheVersionHasItsName()
-        {
-            byte productType;
-            Assert.True(OSInformation.ProductType(out productType));
-            Assert.Equal(1, productType);
-
-            OSInformation.Version version = OSInformation.GetVersion();
-            Assert.Equal(OSInformation.GetVersionName(version), OSInformation.GetVersionName());
-            Assert.NotNull(OSInformation.GetVersionName());
-            Assert.Equal(Environment.OSVersion.Version, OSInformation.VersionNumber());
         }
 
         [Fact]

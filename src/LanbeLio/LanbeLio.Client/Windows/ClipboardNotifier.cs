@@ -70,6 +70,7 @@ namespace LanbeLio.Client.Windows
             try
             {
                 _notificationStrategy.Destroy();
+                _ednw.EventHandler -= clipboardEventHandler;
                 _instance = null;
             }
             catch (Exception ex)
@@ -145,7 +146,7 @@ namespace LanbeLio.Client.Windows
         private void OnClipboardChanged(object state)
         {
             ResetTimeout();
-            EventHandler handler = (EventHandler)state;
+            EventHandler handler = ClipboardChanged;
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);

@@ -86,6 +86,7 @@ namespace LanbeLio.Client.Net
 
             public void SetWebProxy(WebProxy newProxy)
             {
+                _webProxy = newProxy;
             }
 
             //---------------------------------------------------------------------
