@@ -43,17 +43,8 @@ namespace LanbeLio.Client
             {
                 var auth = new AuthenticateService();
                 auth.CookieContainer = CookieJar.Get();
-                string expenseCode = WebUtility.HtmlEncode(ExpenseCodeManager.Default.GetExpenseCode());
-                if (string.IsNullOrEmpty(expenseCode))
-                {
-                    loggedIn = auth.PluginWebServiceAuth(RegistryOfficeSettings.Default.Username, RegistryOfficeSettings.Default.EncryptedPassword,
-                                                         MachineInformation.GetMacAddress(), RegistryOfficeSettings.Default.ProcessName);
-                }
-                else
-                {
-                    loggedIn = auth.PluginWebServiceAuthExpCode(RegistryOfficeSettings.Default.Username, RegistryOfficeSettings.Default.EncryptedPassword,
-                                                                MachineInformation.GetMacAddress(), expenseCode, RegistryOfficeSettings.Default.ProcessName);
-                }
+                loggedIn = PlugEnsureLoginProxy.Authenticate(auth, RegistryOfficeSettings.Default.Username, RegistryOfficeSettings.Default.EncryptedPassword,
+                                                             MachineInformation.GetMacAddress(), WebUtility.HtmlEncode(ExpenseCodeManager.Default.GetExpenseCode()));
             }
             catch (UserCanceledException)
             {

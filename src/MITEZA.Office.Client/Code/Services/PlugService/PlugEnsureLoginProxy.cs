@@ -124,7 +124,7 @@ namespace LanbeLio.Client.Services
 			string encPassword = RegistryOfficeSettings.Default.EncryptedPassword;
 			string mac = MachineInformation.GetMacAddress();
 			string expenseCode = GetExpenseCode();
-			if (!this.Authenticate(auth, userName, encPassword, mac, expenseCode))
+			if (!Authenticate(auth, userName, encPassword, mac, expenseCode))
 			{
 				throw new WebException("Could not log in.");
 			}
@@ -134,7 +134,7 @@ namespace LanbeLio.Client.Services
 			}
 		}
 
-		private bool Authenticate(AuthenticateService auth, string userName, string pwd, string MACAddress, string expenseCode)
+		internal static bool Authenticate(AuthenticateService auth, string userName, string pwd, string MACAddress, string expenseCode)
 		{
 			if (string.IsNullOrEmpty(expenseCode))
 			{
