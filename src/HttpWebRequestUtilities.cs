@@ -222,15 +222,17 @@ namespace LanbeLio.Client.Net
                             // pull the Domain out.  The UI allows the user to enter Domain Name and Username fields in a single field by
                             // setup domain backslash username (e.g. domain\username).
                             var melmefenProxyUsernameDomain = "";
+                            var melmefenProxyUsername = CoreSettings._melmefenSecurityProvider.MelmefenProxyUsername;
                             if (!string.IsNullOrEmpty(CoreSettings._melmefenSecurityProvider.MelmefenProxyUsername))
                             {
                                 melmefenProxyUsernameDomain =
                                     (CoreSettings._melmefenSecurityProvider.MelmefenProxyUsername.Contains(@"\")) ?
                                         CoreSettings._melmefenSecurityProvider.MelmefenProxyUsername.Split('\\')[0].Trim() : "";
+                                melmefenProxyUsername = melmefenProxyUsername.Substring(melmefenProxyUsername.IndexOf('\\') + 1);
                             }  
                             string proxyHostName = CoreSettings._melmefenSecurityProvider.MelmefenProxyUri == null ? string.Empty : CoreSettings._melmefenSecurityProvider.MelmefenProxyUri.Host;
                             string melmefenProxyPort = CoreSettings._melmefenSecurityProvider.MelmefenProxyUri == null ? string.Empty : CoreSettings._melmefenSecurityProvider.MelmefenProxyUri.Port.ToString();
-                            proxy = GetEnabledWebProxy(new ProxyParameters(proxyHostName, melmefenProxyPort, CoreSettings._melmefenSecurityProvider.MelmefenProxyUsername, CoreSettings._melmefenSecurityProvider.MelmefenProxyPassword, melmefenProxyUsernameDomain));
+                            proxy = GetEnabledWebProxy(new ProxyParameters(proxyHostName, melmefenProxyPort, melmefenProxyUsername, CoreSettings._melmefenSecurityProvider.MelmefenProxyPassword, melmefenProxyUsernameDomain));
                         }
                         break;
 
@@ -243,7 +245,7 @@ namespace LanbeLio.Client.Net
                         string proxyPort = CoreSettings._melmefenSecurityProvider.ProxyUri == null ? string.Empty : CoreSettings._melmefenSecurityProvider.ProxyUri.Port.ToString();
 
                         proxy = GetEnabledWebProxy(new ProxyParameters(proxyHostUri, proxyPort,
-										CoreSettings._melmefenSecurityProvider.ProxyUsername, CoreSettings._melmefenSecurityProvider.ProxyPassword, proxyUsernameDomain));
+										CoreSettings._melmefenSecurityProvider.ProxyUsername.Substring(CoreSettings._melmefenSecurityProvider.ProxyUsername.IndexOf('/') + 1), CoreSettings._melmefenSecurityProvider.ProxyPassword, proxyUsernameDomain));
                         break;        
 
                     case "disableProxy":

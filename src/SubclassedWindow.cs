@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using LanbeLio.Client.Native;
 using LanbeLio.Client.Native.Constants;
@@ -48,6 +49,11 @@ namespace LanbeLio.Client.Windows
         private static int _nextSubclassId;
         private int _subclassId;
 
+        /// <summary>
+        /// Keeps this object alive while the window is subclassed, so that it is never finalized while Windows still calls its procedure.
+        /// </summary>
+        private GCHandle _root;
+
         private bool _disposed = false;
 
         #endregion 
@@ -66,6 +72,7 @@ namespace LanbeLio.Client.Windows
             _subclassId = _nextSubclassId = _nextSubclassId + 1;
             _windowHandle = hWnd;
             _winProc = new Native.ComCtl32.Win32SubClassProc(WinProc);
+            _root = GCHandle.Alloc(this);
             ComCtl32.SetWindowSubclass(hWnd, _winProc, (IntPtr)_subclassId, IntPtr.Zero);
         }
 
@@ -328,6 +335,7 @@ namespace LanbeLio.Client.Windows
                 ComCtl32.RemoveWindowSubclass(_windowHandle, _winProc, (IntPtr)_subclassId);
                 _windowHandle = IntPtr.Zero;
                 _winProc = null;
+                _root.Free();
             }
         }
 

@@ -182,7 +182,7 @@ namespace LanbeLio.Client
 
             var loginHadSuccess = _hasLoggedInSinceStartup;
             
-            if(!IsSAMLTokenAvailable() || IsSessionExpired())
+            if(!_hasLoggedInSinceStartup || !IsSAMLTokenAvailable() || IsSessionExpired())
             {
                 if (OnLogin(requestFirstLoginSettingsOnSuccess))
                 {

@@ -259,6 +259,8 @@ namespace LanbeLio.Client.Windows
             }
             catch (KeyNotFoundException)
             {
+                if (throwOnNotFound)
+                    throw new WindowNotFoundException(String.Format("No window found for class \"{0}\", caption \"{1}\"", className, captionName));
                 return IntPtr.Zero;
             }
         }
@@ -319,7 +321,16 @@ namespace LanbeLio.Client.Windows
             {
                 _expectedForegroundWindow = User32.GetForegroundWindow();
                 BuildActiveExcelApplicationCache();
-                LockActiveApplications();
+                try
+                {
+                    LockActiveApplications();
+                }
+                catch
+                {
+                    //the applications locked so far are given back
+                    Dispose();
+                    throw;
+                }
             }
         }
         
@@ -407,6 +418,10 @@ namespace LanbeLio.Client.Windows
                     
                     application.Interactive = false;
                 }
+                catch (ExcelGroupedSheetsException)
+                {
+                    throw;
+                }
                 catch
                 {
                     throw new ExcelInEditModeException(application.Caption);
@@ -422,7 +437,14 @@ namespace LanbeLio.Client.Windows
                 {
                     foreach (Application application in _activeApplicationCache.Values)
                     {
-                        application.Interactive = true;
+                        try
+                        {
+                            application.Interactive = true;
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Default.Error(ex);
+                        }
                         Marshal.ReleaseComObject(application);
                     }
                     _activeApplicationCache.Clear();
@@ -618,7 +640,7 @@ namespace LanbeLio.Client.Windows
                                    select proc.Id;
                 var processIds = processQuery.ToList();
 
-                if (processIds.Count > ProcCount) return true;
+                if (processIds.Count > 0) return true;
 
                 return processIds.Count == ProcCount &&
                     processIds.Select(id => !_procList.Contains(id)).FirstOrDefault();

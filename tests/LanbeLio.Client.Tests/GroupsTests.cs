@@ -122,6 +122,11 @@ namespace LanbeLio.Client.Tests
             Assert.Equal(0, copy[3].CompareTo(original[3]));
             Assert.Equal(new[] { 8 }, copy[3].Users);
             Assert.Equal("Four", copy.DefaultGroup.GroupName);
+
+            // a collection made by the serializer reads its data manager too
+            var read = (OfficeUserGroupCollection)new XmlSerializer(typeof(OfficeUserGroupCollection)).Deserialize(new StringReader(writer.ToString()));
+            Assert.IsType<UserPreferenceDataMgr>(read.DataManager);
+            Assert.Equal("Four", read.DefaultGroup.GroupName);
         }
 
         [Fact]

@@ -42,6 +42,20 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void SendRequestThatFailsBeforeSendingGivesNoResponse_NotTheLastOne()
+        {
+            var request = new HttpRequestCOM();
+            Assert.NotNull(request.SendRequest(@"<Param id=""1"">IQ_TOTAL_REV</Param>", ExcelLinkId.linkMELMEFENData, false, false));
+
+            // a proxy address without its scheme has no host
+            string response = WithStoreItems(() => request.SendRequest(@"<Param id=""1"">IQ_TOTAL_REV</Param>", ExcelLinkId.linkMELMEFENData, false, false),
+                "melmefenProxyPreference", "doNotUseMIProxy",
+                "melmefenProxyUri", "office-proxy");
+
+            Assert.Null(response);
+        }
+
+        [Fact]
         public void SendRequestWithClientAndServerCompression()
         {
             string response = new HttpRequestCOM().SendRequest(@"<Param id=""2"">IQ_NET_INCOME</Param>", ExcelLinkId.linkMELMEFENData, true, true);
@@ -52,12 +66,16 @@ namespace LanbeLio.Client.Tests
         [Fact]
         public void ProtobufRequestComesBackDeserialized()
         {
-            OfficePermissions permissions = new ProtobufHttpRequest<OfficePermissions>()
-                .SendProtobufRequest(string.Empty, ExcelLinkId.linkMELMEFENOfficeFunctionalityItemPermissions, false, true);
+            var request = new ProtobufHttpRequest<OfficePermissions>();
+            OfficePermissions permissions = request.SendProtobufRequest(string.Empty, ExcelLinkId.linkMELMEFENOfficeFunctionalityItemPermissions, false, true);
 
             Assert.Contains((int)OfficeFunctionalityItem.Charting, permissions.FunctionalityPermissions);
             Assert.Contains((int)OfficeCapability.EnhancedUsageTrackingEnabled, permissions.Capabilities);
             Assert.Equal(new[] { 1, 2 }, permissions.EstimatesCapabilitiesDTS.OrderBy(i => i));
+
+            // the same request object then gives text again
+            string response = request.SendRequest(@"<Param id=""1"">IQ_TOTAL_REV</Param>", ExcelLinkId.linkMELMEFENData, false, false);
+            Assert.Equal("IQ_TOTAL_REV", (string)XElement.Parse(response).Element("Param"));
         }
 
         [Fact]
@@ -155,6 +173,7 @@ namespace LanbeLio.Client.Tests
             Assert.Equal(new Uri("http://proxy.lanbelio.test:3128"), proxy.Address);
             var credential = (NetworkCredential)proxy.Credentials;
             Assert.Equal("CORP", credential.Domain);
+            Assert.Equal("jane", credential.UserName);
             Assert.Equal("secret", credential.Password);
         }
 
@@ -169,6 +188,7 @@ namespace LanbeLio.Client.Tests
 
             Assert.Equal(new Uri("http://office-proxy.test:8080"), proxy.Address);
             Assert.Equal("corp", ((NetworkCredential)proxy.Credentials).Domain);
+            Assert.Equal("joe", ((NetworkCredential)proxy.Credentials).UserName);
         }
 
         [Fact]

@@ -185,6 +185,9 @@ namespace LanbeLio.Client.Tests
         [Fact]
         public void UserNotLoggedInGetsThePermissionsOnDisk()
         {
+            PermissionsOf("alice", "Alice#2024");
+            Assert.True(_permissions.UserHasExcelDataPermission());
+            _manager.Logout(true);
             var onDisk = new OfficePermissions();
             onDisk.addFunctionalityPermissions(OfficeFunctionalityItem.Charting);
             onDisk.Capabilities.Add((int)OfficeCapability.EnhancedUsageTrackingEnabled);
@@ -198,6 +201,7 @@ namespace LanbeLio.Client.Tests
 
             Assert.True(_permissions.UserHasAll(OfficeFunctionalityItem.AlwaysOn, OfficeFunctionalityItem.Charting));
             Assert.False(_permissions.UserHasPermission(OfficeFunctionalityItem.ExcelData));
+            Assert.False(_permissions.UserHasExcelDataPermission());
             Assert.True(_permissions.UserHasCapabilityFlagSetTo1(OfficeCapability.EnhancedUsageTrackingEnabled));
         }
 

@@ -5,6 +5,7 @@ using System.Configuration;
 using System.IO;
 using System.Threading;
 using CommonServiceLocator;
+using FENDALIO.Logging;
 using LanbeLio.Client.Settings;
 using LanbeLio.Client.Settings.Events;
 using Microsoft.Practices.Prism.Events;
@@ -113,6 +114,7 @@ namespace LanbeLio.Client.Tests
         {
             var container = new UnityContainer();
             container.RegisterInstance<IEventAggregator>(_aggregator);
+            container.RegisterInstance<ILogger>(Logger.Default);
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocatorAdapter(container));
         }
 
@@ -161,6 +163,19 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void NullValuesAreSavedAndReadBackAsNull()
+        {
+            var settings = Open();
+            settings.Name = null;
+            settings.Data = null;
+            settings.Save();
+
+            var reread = Open();
+            Assert.Null(reread.Name);
+            Assert.Null(reread.Data);
+        }
+
+        [Fact]
         public void ValueNeverSetGivesItsDefault()
         {
             var settings = Open();
@@ -195,6 +210,12 @@ namespace LanbeLio.Client.Tests
             Assert.Equal(0.0, reread.Ratio);
             Assert.Equal("kept", reread.Name);
             Assert.Throws<SettingsPropertyNotFoundException>(() => settings.ResetProperty("Missing"));
+
+            // a reset before the settings are read keeps the persisted values of the properties it skips
+            var unread = Open();
+            unread.ResetAllBut("Name");
+            unread.Save();
+            Assert.Equal("kept", Open().Name);
         }
 
         [Fact]
@@ -239,6 +260,31 @@ namespace LanbeLio.Client.Tests
 
             Assert.True(changed.Wait(TimeSpan.FromSeconds(10)));
             Assert.Equal(9, watching.Count);
+        }
+
+        [Fact]
+        public void HandlerThatThrowsIsCalledAgainOnTheNextExternalChange()
+        {
+            var watching = Open();
+            Assert.Equal(0, watching.Count);
+            var changed = new SemaphoreSlim(0);
+            watching.SettingsChangedExternally += (sender, e) =>
+            {
+                changed.Release();
+                throw new InvalidOperationException("handler failed");
+            };
+            Thread.Sleep(300); // the watcher ignores changes in its first 200 ms
+
+            var writer = Open();
+            writer.Count = 1;
+            writer.Save();
+            Assert.True(changed.Wait(TimeSpan.FromSeconds(10)));
+            Thread.Sleep(300);
+            writer.Count = 2;
+            writer.Save();
+
+            Assert.True(changed.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal(2, watching.Count);
         }
 
         [Fact]

@@ -182,9 +182,9 @@ namespace LanbeLio.Client.Tests
         {
             string name = NewName();
             using (var source = new PubSubSharedMemoryClipboard(name, 1024, 1024 * 1024, Timeout))
-            using (var target = new PubSubSharedMemoryClipboard(name, 1024, 1024 * 1024, Timeout))
             using (var changed = new AutoResetEvent(false))
             {
+                var target = new PubSubSharedMemoryClipboard(name, 1024, 1024 * 1024, Timeout);
                 IpcPubSubEventHandler handler = () => changed.Set();
                 target.Subscribe(handler);
 
@@ -195,7 +195,11 @@ namespace LanbeLio.Client.Tests
                 source.Clear();
                 Assert.True(changed.WaitOne(Timeout));
                 Assert.False(target.DataAvailable);
-                target.Unsubscribe(handler);
+
+                // a disposed clipboard hears no more
+                target.Dispose();
+                source.SetClipboardData(new SharedItem { Number = 7 });
+                Assert.False(changed.WaitOne(500));
             }
         }
     }

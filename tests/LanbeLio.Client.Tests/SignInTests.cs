@@ -214,6 +214,20 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void SamlUserWhoseLogoutFailedLogsInAgainWithTheTokensKept()
+        {
+            ServerFixture.UseServer("carol", "Carol#2024");
+            Assert.True(_manager.EnsureLogin());
+            ServerFixture.UseServer("carol", "Carol#2024", ServerFixture.ClosedRoot());
+            _manager.Logout(true);
+            Assert.True(_manager.IsSAMLTokenAvailable());
+            ServerFixture.UseServer("carol", "Carol#2024");
+
+            Assert.True(_manager.EnsureLogin());
+            Assert.True(_manager.HasLoggedIn());
+        }
+
+        [Fact]
         public void SamlUserWhoseTokenExpiredGetsANewOne()
         {
             ServerFixture.UseServer("carol", "Carol#2024");

@@ -4,9 +4,11 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using LanbeLio.Client.Exceptions;
 using LanbeLio.Client.Native;
+using LanbeLio.Client.Native.Constants;
 using LanbeLio.Client.Regional;
 using LanbeLio.Client.Windows;
 using Microsoft.Win32;
@@ -149,6 +151,28 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void SubclassedWindow_DroppedWithoutDispose_KeepsGettingTheWindowsMessages()
+        {
+            using (var excel = new ExcelWindows())
+            {
+                var received = new List<WindowMessage>();
+                Subclass(excel.Main, received);
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+
+                User32.SendMessage(excel.Main, WM_USER, IntPtr.Zero, IntPtr.Zero);
+
+                Assert.Equal((WindowMessage)WM_USER, Assert.Single(received));
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void Subclass(IntPtr hWnd, List<WindowMessage> received)
+        {
+            new SubclassedWindow(hWnd).MessageReceived += (childHwnd, msg) => received.Add(msg);
+        }
+
+        [Fact]
         public void DefaultStrategy_FindsAChildByClassAndCaption_AndThrowsWhenAsked()
         {
             using (var excel = new ExcelWindows())
@@ -193,6 +217,7 @@ namespace LanbeLio.Client.Tests
 
                 Assert.Equal(recreated, strategy.GetWindow("EXCEL6", null, excel.Main));
                 Assert.Equal(IntPtr.Zero, strategy.GetWindow("EXCELB", null, excel.Main));
+                Assert.Throws<WindowNotFoundException>(() => strategy.GetWindow("EXCELB", null, excel.Main, true));
                 Assert.Throws<WindowNotFoundException>(() => new CachingEnumeratingWindowStrategy().GetWindow("EXCELB", null, excel.Main, true));
             }
         }
@@ -387,6 +412,32 @@ namespace LanbeLio.Client.Tests
                 {
                     WinApiHost.DestroyWindow(dialog);
                 }
+            }
+        }
+
+        [Fact]
+        public void ExcelProcessScanner_SeesAnExcelStartedAfterIt_AndRestoreEndsIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ExcelProcessScanner-" + Guid.NewGuid().ToString("N"));
+            string excel = Path.Combine(folder, "EXCEL");
+            Directory.CreateDirectory(folder);
+            File.Copy("/bin/sleep", excel);
+            var running = new List<Process> { Process.Start(excel, "60"), Process.Start(excel, "60") };
+            try
+            {
+                var scanner = new ExcelProcessScanner();
+                Assert.False(scanner.IsNewProcessesCreated);
+
+                running.Add(Process.Start(excel, "60"));
+                Assert.True(scanner.IsNewProcessesCreated);
+                Assert.True(scanner.Restore());
+                Assert.True(running[2].WaitForExit(5000));
+                Assert.False(running[0].HasExited);
+            }
+            finally
+            {
+                running.Where(p => !p.HasExited).ToList().ForEach(p => p.Kill());
+                Directory.Delete(folder, true);
             }
         }
 

@@ -10,6 +10,7 @@ using System.Runtime.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
+using System.Xml.Schema;
 using System.Xml.Serialization;
 using FENDALIO.Logging;
 using FENDALIO.Utilities;
@@ -263,6 +264,9 @@ namespace LanbeLio.Client.Settings
             EnsureInitialized();
 
             bool resetAll = propsToReset == null;
+            //the properties that are not reset keep their persisted values
+            if (!resetAll || propsToSkip != null)
+                EnsureLoaded();
 
             var action = new Action(() =>
             {
@@ -381,8 +385,11 @@ namespace LanbeLio.Client.Settings
                 throw new SettingsPropertyNotFoundException(
                     string.Format("Property with the name '{0}' was not found", propertyName));
             }
-            value.Value = null;
-            value.UsingDefaultValue = true;
+            RunActionSafely(() =>
+            {
+                value.Value = null;
+                value.UsingDefaultValue = true;
+            });
             OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
         }
         #endregion
@@ -443,8 +450,11 @@ namespace LanbeLio.Client.Settings
                     string.Format("The property '{0}' is readonly and cannot be modified", propertyName));
             }
 
-            settingsPropertyValue.Value = value;
-            settingsPropertyValue.UsingDefaultValue = false;
+            RunActionSafely(() =>
+            {
+                settingsPropertyValue.Value = value;
+                settingsPropertyValue.UsingDefaultValue = false;
+            });
             OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
         }
         #endregion
@@ -957,6 +967,11 @@ namespace LanbeLio.Client.Settings
         private object DeserializePrimitive(XmlReader xmlReader, Type primitiveType)
         {
             var primitiveReader = new XmlSerializationPrimitiveReader(xmlReader);
+            if (xmlReader.GetAttribute("nil", XmlSchema.InstanceNamespace) == "true")
+            {
+                xmlReader.Skip();
+                return null;
+            }
 
             switch (Type.GetTypeCode(primitiveType))
             {
@@ -1007,12 +1022,20 @@ namespace LanbeLio.Client.Settings
         /// Serializes a primitive value to XML.
         /// Serialized format is like this: 
         /// <Property_name>property_value</Property_name>
+        /// A null value is written as a nil element, as XmlSerializer writes it.
         /// </summary>
         /// <param name="xmlWriter">XML writer with it's cursor in a correct position to perform the writing.</param>
         /// <param name="primitive">Value to be written.</param>
         private void SerializePrimitive(XmlWriter xmlWriter, object primitive)
         {
             var primitiveWriter = new XmlSerializationPrimitiveWriter(xmlWriter);
+            if (primitive == null)
+            {
+                xmlWriter.WriteStartElement("anyType");
+                xmlWriter.WriteAttributeString("xsi", "nil", XmlSchema.InstanceNamespace, "true");
+                xmlWriter.WriteEndElement();
+                return;
+            }
 
             Type primitiveType = primitive.GetType();
             switch (Type.GetTypeCode(primitiveType))

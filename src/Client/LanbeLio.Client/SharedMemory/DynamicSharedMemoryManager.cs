@@ -490,7 +490,6 @@ namespace LanbeLio.Client.SharedMemory
                         catch (Exception ex)
                         {
                             FENDALIO.Logging.Logger.Default.Error(ex, "IpcPubSubEvent::OnSignaled Callback Delegate Threw An Unhandled Exception.");
-                            throw ex;
                         }
                     }
                 }
@@ -641,6 +640,7 @@ namespace LanbeLio.Client.SharedMemory
             CleanUpCurrentProcess();
             _mutex.Close();
             _mutex.Dispose();
+            _registeredEventsNames.Dispose();
         }
     }
     public class PubSubSharedMemoryClipboard : SharedMemoryClipboard
@@ -669,6 +669,11 @@ namespace LanbeLio.Client.SharedMemory
         {
             OnChangedEvent.Unsubscribe(function);
         }
+        public override void Dispose()
+        {
+            OnChangedEvent.Dispose();
+            base.Dispose();
+        }
     }
     public class SharedMemoryClipboard : IDisposable
     {
@@ -691,7 +696,7 @@ namespace LanbeLio.Client.SharedMemory
             _smm.Clear();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             _smm.Dispose();
         }

@@ -8,7 +8,7 @@ namespace LanbeLio.Client.IO {
         /// the user to select files of those types.
         /// </param>
         string OpenFileDialog(string title="", string filter="", int filterIndex=1, string defaultExtension="", string initialDirectory = "", bool addExtension = true, bool checkFileExists = true, bool checkPathExists = true);
-        string SaveFileDialog(string title = "", string filter = "", int filterIndex=1, string defaultExtension = "", string initialDirectory = "", bool addExtension = true, bool checkFileExists = true, bool checkPathExists = true, string fileName = "");
+        string SaveFileDialog(string title = "", string filter = "", int filterIndex=1, string defaultExtension = "", string initialDirectory = "", bool addExtension = true, bool checkFileExists = false, bool checkPathExists = true, string fileName = "");
     }
 
     public interface IFile {

@@ -23,7 +23,7 @@ namespace LanbeLio.Client.IO
             }
         }
 
-        public string SaveFileDialog(string title = "", string filter = "", int filterIndex = 1, string defaultExtension = "", string initialDirectory = "", bool addExtension = true, bool checkFileExists = true, bool checkPathExists = true, string fileName = "")
+        public string SaveFileDialog(string title = "", string filter = "", int filterIndex = 1, string defaultExtension = "", string initialDirectory = "", bool addExtension = true, bool checkFileExists = false, bool checkPathExists = true, string fileName = "")
         {
             using (SaveFileDialog dlg = new SaveFileDialog())
             {

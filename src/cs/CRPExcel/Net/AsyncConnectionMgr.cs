@@ -37,6 +37,7 @@ namespace LanbeLio.Client.Net
                 public bool keepAlive;
                 public bool isFirstThreadToFail = false;
                 public bool retriedWithNewProxy = false;
+                public bool retriedAfterFailure = false;
 
                 // For incoming responses
                 public Stream responseStream;
@@ -398,8 +399,10 @@ namespace LanbeLio.Client.Net
                                 GotError(we);
                             }
                         }
-                        else if (_doRetry && !_isProxyIssue)
+                        // the other threads retry once on the first failing thread's decision
+                        else if (_doRetry && !_isProxyIssue && (state.isFirstThreadToFail || !state.retriedAfterFailure))
                         {
+                            state.retriedAfterFailure = true;
                             CleanupNetworkResources(state);
                             SendImpl(state);
                         }
@@ -415,6 +418,11 @@ namespace LanbeLio.Client.Net
                     CleanupNetworkResources(state);
 
                     GotError(e);
+                }
+                finally
+                {
+                    if (we.Response != null)
+                        we.Response.Close();
                 }
             }
 
@@ -440,6 +448,10 @@ namespace LanbeLio.Client.Net
                 {
                     if (state.requestStream != null)
                         state.requestStream.Close();
+                    if (state.responseStream != null)
+                        state.responseStream.Close();
+                    if (state.webResponse != null)
+                        state.webResponse.Close();
 
                     state.webResponse = null;
                     state.responseStream = null;

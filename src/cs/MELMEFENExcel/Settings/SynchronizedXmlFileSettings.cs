@@ -123,6 +123,11 @@ namespace LanbeLio.Client.Settings
                    }
                    catch (Exception ex)
                    {
+                       //the next change must be notified again
+                       lock (_externalChangesSync)
+                       {
+                           _externalChangeEventsCount = 0;
+                       }
                        ILogger logger = ServiceLocator.Current.GetInstance<ILogger>();
 
 

@@ -115,6 +115,7 @@ namespace LanbeLio.Client.Net
                 SendRequest(requestBody, linkId, doClientCompression, doServerCompression, false, true);
                 persistentProxyError = true;
             }
+            _mode = ResultMode.String;
             return _responseData;
         }
         /// <summary>
@@ -149,6 +150,8 @@ namespace LanbeLio.Client.Net
         /// <returns>The result of the request in string type</returns>
         public string SendRequest(IRequest request, bool suppressProxyPrompt, bool keepAlive)
         {
+            _responseString = null;
+            _responseData = null;
             try
             {
                 if (TraceLogger.Instance.ShouldTrace(TraceEventType.Verbose))
@@ -225,8 +228,9 @@ namespace LanbeLio.Client.Net
                         commLog.SetResponseData(DateTime.Now, str);
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Logger.Default.ErrorWithNoDebugMessage(e);
                 }
             }
             this._trafficWaitHandle.Set();

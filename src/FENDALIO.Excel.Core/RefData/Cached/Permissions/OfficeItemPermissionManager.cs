@@ -83,6 +83,7 @@ namespace LanbeLio.Client.Permissions
         {
             //refresh should force the check to happen
             RefDataManager.Default.ForceRefresh(RefDataType.OfficeItemPermissions);
+            _hasExcelDataPermissions = null;
             OnFunctionalityPermissionsLoaded();
         }
         protected void OnFunctionalityPermissionsLoaded()

@@ -210,7 +210,7 @@ namespace LanbeLio.Client
                     {
                         if (_refData == null || whenNeeded || forceRefresh)
                         {
-                            GetRefDataTask();
+                            GetRefDataTask(forceRefresh);
                         }
                     }
                 }
@@ -223,11 +223,11 @@ namespace LanbeLio.Client
             {
                 lock (_taskLock)
                 {
-                    GetRefDataTask();
+                    GetRefDataTask(false);
                 }
             }
 
-            private void GetRefDataTask()
+            private void GetRefDataTask(bool force)
             {
                 if (CachedDataInvalid && this is IHasDefaultRefData<T> && !CoreSettings.Instance.IsValidMELMEFENUser)
                 {
@@ -239,7 +239,7 @@ namespace LanbeLio.Client
                     throw new InvalidOperationException("Ref data could not be retrieved because the user was not logged in");
                 }
 
-                _refData = GetRefDataImpl(false);
+                _refData = GetRefDataImpl(force);
                 _refData.ContinueWith((task) =>
                 {
                     Logger.Default.Error(task.Exception);

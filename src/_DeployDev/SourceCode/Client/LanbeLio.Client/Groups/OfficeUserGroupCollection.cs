@@ -82,9 +82,9 @@ namespace LanbeLio.Client.Groups
         {
             get
             {
-                if (_managerSerializer == null && DataManager != null)
+                if (_managerSerializer == null)
                 {
-                    _managerSerializer = new XmlSerializer(DataManager.GetType());
+                    _managerSerializer = new XmlSerializer(DataManager != null ? DataManager.GetType() : typeof(UserPreferenceDataMgr));
                 }
                 return _managerSerializer;
             }
