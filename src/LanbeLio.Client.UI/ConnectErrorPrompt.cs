@@ -1,103 +1,87 @@
+#region Using Directives
+
 using System;
 using System.Windows.Forms;
 
+using LanbeLio.Client.Net;
 using LanbeLio.Client.Regional;
+
+using FENDALIO.Utilities.Helper;
+
+#endregion
 
 namespace LanbeLio.Client.UI
 {
-    partial class ConnectErrorPrompt
+    public sealed partial class ConnectErrorPrompt : BaseForm
     {
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components;
+        #region Public Properties
 
-        private System.Windows.Forms.Button Retry;
-        private System.Windows.Forms.Button UpdateProxy;
-        private System.Windows.Forms.Button Cancel;
-        private System.Windows.Forms.Label warning;
+        public ProxyConnectionFailedArgs ProxyConnectionFailedArgs { get; set;}
+
+        public Boolean UserRequestedRetry { get; set; }
+
+        public Boolean ProxySettingsEntered { get; set; }
+
+        public Boolean UserCanceled { get; private set; }
+        #endregion Public Properties
+
+        #region Public Construction
 
         /// <summary>
-        /// Clean up any resources being used.
+        /// Constructor for creating a new model dialog box which will be used to display
+        /// information for reporting problems encountered when the add-in tries to
+        /// access webservice resources and is stymied by problems associated with a proxy.
         /// </summary>
-        protected override void Dispose(bool disposing)
+        public ConnectErrorPrompt(ProxyConnectionFailedArgs e)
         {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
+            this.ProxyConnectionFailedArgs = e;
+            this.UserRequestedRetry = false;
+            this.ProxySettingsEntered = false;
+            this.UserCanceled = false;
+            InitializeComponent();
+
+            // Disable the "Update Proxy" button if the user is already
+            // going nuts with the wrong credentials
+            this.UpdateProxy.Enabled =
+                RegistryOfficeSettings.Default.ProxyStatusSsl != FENDALIO.Utilities.Enums.ProxyStatusCode.CredentialUpdatesExceeded
+                &&
+                !(RegistryOfficeSettings.Default.ProxyStatusSsl == FENDALIO.Utilities.Enums.ProxyStatusCode.CredentialUpdatesRequired
+                && RegistryOfficeSettings.Default.ProxyStatusHttp == FENDALIO.Utilities.Enums.ProxyStatusCode.CredentialUpdatesExceeded);
+                
+            this.Cancel.Focus();
         }
 
-        #region Windows Form Designer generated code
-
-        private void InitializeComponent()
+        /// <summary>
+        /// Default constructor - may not be any good.
+        /// </summary>
+        private ConnectErrorPrompt()
         {
-            this.Retry = new System.Windows.Forms.Button();
-            this.UpdateProxy = new System.Windows.Forms.Button();
-            this.Cancel = new System.Windows.Forms.Button();
-            this.warning = new System.Windows.Forms.Label();
-            this.SuspendLayout();
-            // 
-            // Retry
-            // 
-            this.Retry.Location = new System.Drawing.Point(5, 48);
-            this.Retry.Name = "Retry";
-            this.Retry.Size = new System.Drawing.Size(90, 25);
-            this.Retry.TabIndex = 0;
-            this.Retry.Text = "Retry";
-            this.Retry.Click += new System.EventHandler(this.Retry_Click);
-            // 
-            // UpdateProxy
-            // 
-            this.UpdateProxy.Location = new System.Drawing.Point(101, 48);
-            this.UpdateProxy.Name = "UpdateProxy";
-            this.UpdateProxy.Size = new System.Drawing.Size(90, 25);
-            this.UpdateProxy.TabIndex = 1;
-            this.UpdateProxy.Text = "Update Proxy";
-            this.UpdateProxy.Click += new System.EventHandler(this.UpdateProxy_Click);
-            // 
-            // Cancel
-            // 
-            this.Cancel.Location = new System.Drawing.Point(197, 48);
-            this.Cancel.Name = "Cancel";
-            this.Cancel.Size = new System.Drawing.Size(90, 25);
-            this.Cancel.TabIndex = 2;
-            this.Cancel.Text = "Cancel";
-            this.Cancel.Click += new System.EventHandler(this.Cancel_Click);
-            // 
-            // warning
-            // 
-            this.warning.Font = new System.Drawing.Font("Tahoma", 8F);
-            this.warning.ForeColor = System.Drawing.SystemColors.InfoText;
-            this.warning.Location = new System.Drawing.Point(7, 2);
-            this.warning.Name = "warning";
-            this.warning.Size = new System.Drawing.Size(290, 36);
-            this.warning.TabIndex = 4;
-            this.warning.Text = LocalString.Get("General_General_CantConnectToServerEscaped");
-            this.warning.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            // 
-            // ConnectErrorPrompt
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(292, 78);
-            this.Controls.Add(this.warning);
-            this.Controls.Add(this.Cancel);
-            this.Controls.Add(this.UpdateProxy);
-            this.Controls.Add(this.Retry);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.TopMost = true;
-            this.Name = "ConnectErrorPrompt";
-            this.ShowInTaskbar = false;
-            this.Text = LocalString.Get("General_General_CantConnectToServerTitle");
-            this.ResumeLayout(false);
 
+        }
+
+        #endregion Public Construction
+
+        #region Form Event Handlers
+
+        private void Retry_Click(object sender, EventArgs e)
+        {
+            ProxyConnectionFailedArgs.IncrementRetry();
+            UserRequestedRetry = true;
+            this.Close();
+        }
+
+        private void UpdateProxy_Click(object sender, EventArgs e)
+        {
+            this.Close();
+            HttpWebRequestUtilities.OnProxyConnectionFailed(this.ProxyConnectionFailedArgs);
+        }
+
+        private void Cancel_Click(object sender, EventArgs e)
+        {
+            UserCanceled = true;
+            this.Close();
         }
 
         #endregion
-
     }
 }

@@ -139,7 +139,7 @@ namespace LanbeLio.Client.Tests
                 {
                     first = (ConnectErrorPrompt)f;
                     Press(f, "Retry");
-                    return first.proxyConnectionFailedArgs.Retry;
+                    return first.ProxyConnectionFailedArgs.Retry;
                 });
                 AddinStart.WithOpenForm(f => f is ConnectErrorPrompt && f != first, f => Press(f, "Cancel"));
                 return retries;
