@@ -53,12 +53,12 @@ namespace LanbeLio.Client.Groups
         {
             get
             {
-                StringBuilder _groupString = new StringBuilder();
+                StringBuilder groupString = new StringBuilder();
 
                 foreach (OfficeUserToUserGroup o in this.UserGroups)
-                    _groupString.Append(o.UserGroupName).Append("; ");
+                    groupString.Append(o.UserGroupName).Append("; ");
 
-                return _groupString.ToString();
+                return groupString.ToString();
             }
         }
 

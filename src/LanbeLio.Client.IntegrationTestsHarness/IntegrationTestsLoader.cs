@@ -43,7 +43,7 @@ namespace LanbeLio.Client.IntegrationTestsHarness {
       get {
         if (string.IsNullOrEmpty(_integrationTestSettingsFile)) {
           _integrationTestSettingsFile = Path.Combine(RegistryOfficeSettings.Default.UserDataSettingsDirectory,
-                                                      "integrationTestSettings.xml");
+                                                      Constants.INTEGRATION_TEST_SETTINGS_XML_NAME);
         }
         return _integrationTestSettingsFile;
       }

@@ -52,14 +52,14 @@ namespace LanbeLio.Client.Menus
 			Interlocked.Exchange<Task<Hashtable>>(ref _controlList, Task<Hashtable>.Factory.StartNew(() =>
 				{
 					XmlDocument doc = RefDataManager.Default.GetRefData<XmlDocument>(RefDataType.Menu);
-					return this.getData(ruleSetId, doc);
+					return this.GetData(ruleSetId, doc);
 				}));
 		}
 
 		/// <summary>
 		/// Builds the menu items per control from the menu RefData.
 		/// </summary>
-		public Hashtable getData(int ruleSetId, XmlDocument doc)
+		public Hashtable GetData(int ruleSetId, XmlDocument doc)
 		{
 			_currentRuleSet = ruleSetId;
 			// Create the menu Hashtable

@@ -300,10 +300,10 @@ namespace LanbeLio.Client.Net
                         TraceLogger.Instance.Get(TraceCategory.CommunicationLogging)
                             .TraceEvent(TraceEventType.Verbose, 14, string.Format("RequestId: {0} - GetResponseBegin", state.requestId));
 
-                    IAsyncResult resulty = state.webRequest.BeginGetResponse(
+                    IAsyncResult asyncResult = state.webRequest.BeginGetResponse(
                         new AsyncCallback(ResponseCallback),
                         state);
-                    ThreadPool.RegisterWaitForSingleObject(resulty.AsyncWaitHandle, (new WaitOrTimerCallback(TimeoutCallback)), state.webRequest, state.timeout, true);
+                    ThreadPool.RegisterWaitForSingleObject(asyncResult.AsyncWaitHandle, (new WaitOrTimerCallback(TimeoutCallback)), state.webRequest, state.timeout, true);
                 }
                 catch (Exception e)
                 {

@@ -189,13 +189,13 @@ namespace LanbeLio.Client.Net
         /// <summary>
         /// The async http request response handler
         /// </summary>
-        /// <param name="respObj">The http response in stream type</param>
+        /// <param name="responseStream">The http response in stream type</param>
         /// <param name="contentType">The content type of the response</param>
         /// <param name="commLog">The communication log</param>
-        private void ResponseHandler(Stream respObj, string contentType, CommLogger.CommLogEntry commLog)
+        private void ResponseHandler(Stream responseStream, string contentType, CommLogger.CommLogEntry commLog)
         {
-            string str = null;
-            Stream returnStream = respObj;
+            string responseText = null;
+            Stream returnStream = responseStream;
             bool isCompressed = true;
 
             CompressionMgr.ContentTypeToCompressionFormat(contentType, ref isCompressed);
@@ -203,7 +203,7 @@ namespace LanbeLio.Client.Net
 
             if (isCompressed)
             {
-                returnStream = CompressionMgr.Decompress(respObj);
+                returnStream = CompressionMgr.Decompress(responseStream);
             }
 
             _responseData = returnStream;
@@ -220,12 +220,12 @@ namespace LanbeLio.Client.Net
                         reader = new StreamReader(returnStream, enc);
 
                         // Use the StreamReader instance to read all the data.
-                        str = reader.ReadToEnd();
-                        _responseString = str;
+                        responseText = reader.ReadToEnd();
+                        _responseString = responseText;
                     }
                     if (CommLogger.Default.IsCommLoggingOn)
                     {
-                        commLog.SetResponseData(DateTime.Now, str);
+                        commLog.SetResponseData(DateTime.Now, responseText);
                     }
                 }
                 catch (Exception e)

@@ -145,7 +145,7 @@ namespace LanbeLio.Client.Net
 
         private static Uri UrlLink(string handler, int linkId)
         {
-            if (linkId == 252)
+            if (linkId == (int)ExcelLinkId.linkMELMEFENRedirect)
             {
                 if (RegistryOfficeSettings.Default.URLRoot.Contains(devIdmHost))
                 {
@@ -255,7 +255,7 @@ namespace LanbeLio.Client.Net
                     default:
                         StringBuilder sb = new StringBuilder();
                         sb.Append("Proxy Error - Invalid ProxyStatusCode: ");
-                        sb.AppendLine((string.IsNullOrEmpty(proxyStatusCode)) ? "" : proxyStatusCode.ToString());
+                        sb.AppendLine((string.IsNullOrEmpty(proxyStatusCode)) ? "" : proxyStatusCode);
                         sb.Append("Destination: ").AppendLine(destination.ToString());
                         sb.Append("ProxyHost: ").AppendLine(proxyHost);
                         Logger.Default.Error(sb.ToString());
@@ -417,7 +417,7 @@ namespace LanbeLio.Client.Net
             {
                 if (Logger.Default.IsDebugEnabled)
                     Logger.Default.Debug("Attempting HttpConnection");
-                var empty = LanbeLioUrlUri;
+                var lanbeLioUrlUri = LanbeLioUrlUri;
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(HttpUri);
                 request.Proxy = HttpWebRequestUtilities.GetCurrentWebProxy(HttpUri);
                 request.AllowAutoRedirect = false;

@@ -183,8 +183,8 @@ namespace LanbeLio.Client.Net
         private int GetDateFormatId(string datePattern)
         {
             int retVal = 0;
-            string dateSeperator = CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator;
-            string[] splitPatterns = datePattern.ToLower().Split(new string[] { dateSeperator }, StringSplitOptions.None);
+            string dateSeparator = CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator;
+            string[] splitPatterns = datePattern.ToLower().Split(new string[] { dateSeparator }, StringSplitOptions.None);
             if (splitPatterns != null)
             {
                 if (splitPatterns[0].Contains("m"))

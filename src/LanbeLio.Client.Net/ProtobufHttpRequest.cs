@@ -26,12 +26,12 @@ namespace LanbeLio.Client.Net
             try
             {
                 //Deserialize the response                    
-                using (Stream cid = SendRequestAndReturnStream(requestBody, linkId, doClientCompression, doServerCompression))
+                using (Stream responseStream = SendRequestAndReturnStream(requestBody, linkId, doClientCompression, doServerCompression))
                 {
 
-                    if (cid != null)
+                    if (responseStream != null)
                     {
-                        output = Serializer.Deserialize<TOutput>(cid);
+                        output = Serializer.Deserialize<TOutput>(responseStream);
                     }
                 }
 
@@ -87,8 +87,8 @@ namespace LanbeLio.Client.Net
 
                         using (StreamReader sr = new StreamReader(ms))
                         {
-                            string fcr = Convert.ToBase64String(ms.ToArray());
-                            requestBody.Append(fcr);
+                            string base64Request = Convert.ToBase64String(ms.ToArray());
+                            requestBody.Append(base64Request);
                         }
                     }
 

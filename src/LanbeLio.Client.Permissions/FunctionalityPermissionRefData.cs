@@ -58,7 +58,7 @@ namespace LanbeLio.Client.Permissions
         public FunctionalityPermissionRefData()
             : base()
         {
-            defaultPermissions.addFunctionalityPermissions(new OfficeFunctionalityItem[] {
+            defaultPermissions.AddFunctionalityPermissions(new OfficeFunctionalityItem[] {
                 OfficeFunctionalityItem.ExcelData,
                 OfficeFunctionalityItem.XLTemplates,
                 OfficeFunctionalityItem.Screening,
@@ -91,8 +91,7 @@ namespace LanbeLio.Client.Permissions
         {
             return Task<OfficePermissions>.Factory.StartNew(() =>
             {
-                OfficePermissions newCapabilites = DownloadRefData<OfficePermissions>(ExcelLinkId.linkMELMEFENOfficeFunctionalityItemPermissions);
-                return newCapabilites;
+                return DownloadRefData<OfficePermissions>(ExcelLinkId.linkMELMEFENOfficeFunctionalityItemPermissions);
             });
         }
 

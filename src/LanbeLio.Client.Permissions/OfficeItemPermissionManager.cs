@@ -56,7 +56,7 @@ namespace LanbeLio.Client.Permissions
             }
         }
 
-        private OfficePermissions _permissions
+        private OfficePermissions Permissions
         {
             get
             {
@@ -158,7 +158,7 @@ namespace LanbeLio.Client.Permissions
         private bool? _hasExcelDataPermissions = null;
         public bool UserHasPermission(OfficeFunctionalityItem item)
         {
-            return _permissions.FunctionalityPermissions.Contains((int)item);
+            return Permissions.FunctionalityPermissions.Contains((int)item);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace LanbeLio.Client.Permissions
         /// <returns></returns>
         public bool UserHasCapabilityFlagSetTo1(OfficeCapability capabilityFlag)
         {
-            return _permissions.Capabilities.Contains((int)capabilityFlag);
+            return Permissions.Capabilities.Contains((int)capabilityFlag);
         }
 
         public bool CheckCapabilityPairEnabled(OfficeFunctionalityItem capability, OfficeFunctionalityItem antiCapability)
@@ -261,12 +261,12 @@ namespace LanbeLio.Client.Permissions
 
         public bool CheckDTS(int vendorId)
         {
-            return (_permissions.EstimatesCapabilitiesDTS.Contains(vendorId));
+            return (Permissions.EstimatesCapabilitiesDTS.Contains(vendorId));
         }
 
         public bool CheckFP(int vendorId)
         {
-            return (_permissions.EstimatesCapabilitiesFP.Contains(vendorId));
+            return (Permissions.EstimatesCapabilitiesFP.Contains(vendorId));
         }
     }
 }

@@ -13,7 +13,7 @@ namespace LanbeLio.Client.Services
 	///</summary>
 	internal class PlugTraceAttribute : SoapExtensionAttribute
 	{
-		private int _pr = 1;
+		private int _priority = 1;
 
 		public override Type ExtensionType
 		{
@@ -22,8 +22,8 @@ namespace LanbeLio.Client.Services
 
 		public override int Priority
 		{
-			get { return _pr; }
-			set { _pr = 1; }
+			get { return _priority; }
+			set { _priority = 1; }
 		}
 	}
 

@@ -10,7 +10,7 @@ namespace LanbeLio.Client.Settings
 {
     public abstract class SynchronizedXmlFileSettings : XmlFileSettings, IDisposable
     {
-        bool _initalized;
+        bool _initialized;
         readonly object _syncObject = new object();
         string _settingsFileSyncObjectName;
 
@@ -47,7 +47,7 @@ namespace LanbeLio.Client.Settings
         {
             lock (_syncObject)
             {
-                if (_initalized)
+                if (_initialized)
                     return;
 
                 if (String.IsNullOrEmpty(SettingsFilePath))
@@ -74,7 +74,7 @@ namespace LanbeLio.Client.Settings
                 _fileWatcher.Changed += FileWatcher_Changed;
                 _fileWatcher.EnableRaisingEvents = true;
 
-                _initalized = true;
+                _initialized = true;
             }
         }
 
@@ -82,10 +82,9 @@ namespace LanbeLio.Client.Settings
         {
             byte[] data = Encoding.Default.GetBytes(filePath);
             var sha1 = new SHA1CryptoServiceProvider();
-            string encrypted = BitConverter.ToString(sha1.ComputeHash(data)).Replace("-", String.Empty);
+            string hash = BitConverter.ToString(sha1.ComputeHash(data)).Replace("-", String.Empty);
 
-            string objectName = "XmlSettings" + encrypted;
-            return objectName;
+            return "XmlSettings" + hash;
         }
 
         void FileWatcher_Changed(object sender, FileSystemEventArgs e)

@@ -479,7 +479,7 @@ namespace LanbeLio.Client.Settings
             new Dictionary<SerializerKey, object>();
 
 
-        protected virtual string UpdateFromPrevoiusVersion(int prevVersion, string xmlProp)
+        protected virtual string UpdateFromPreviousVersion(int prevVersion, string xmlProp)
         {
             return xmlProp;
         }
@@ -670,9 +670,9 @@ namespace LanbeLio.Client.Settings
                 if (Version > version)
                 {
                     //version upgrade. Type could have been changed in newer versions. So trying to get its previous type.
-                    Type prevVersionPropTtype = GetPreviousVersionPropertyType(version, propName);
-                    if (prevVersionPropTtype != null)
-                        propType = prevVersionPropTtype;
+                    Type prevVersionPropType = GetPreviousVersionPropertyType(version, propName);
+                    if (prevVersionPropType != null)
+                        propType = prevVersionPropType;
                 }
 
                 object deserialized = null;
@@ -699,18 +699,18 @@ namespace LanbeLio.Client.Settings
                 xmlReader.ReadEndElement();
             }
 
-            var parallelAction = new Action<ComplexPropertySerializationData>(comlexPropertyData =>
+            var parallelAction = new Action<ComplexPropertySerializationData>(complexPropertyData =>
             {
-                var xmlString = comlexPropertyData.XmlString;
+                var xmlString = complexPropertyData.XmlString;
                 if (version < Version)
-                    xmlString = UpdateFromPrevoiusVersion(version, xmlString);
+                    xmlString = UpdateFromPreviousVersion(version, xmlString);
                 using (StringReader stringReader = new StringReader(xmlString))
                 {
                     using (ExtendedXmlTextReader outReader = new ExtendedXmlTextReader(
                            GetOutputUpdateMode(version),
                            stringReader))
                     {
-                        DeserializeComplexPropertyValue(outReader, comlexPropertyData);
+                        DeserializeComplexPropertyValue(outReader, complexPropertyData);
                     }
                 }
             });
@@ -810,15 +810,15 @@ namespace LanbeLio.Client.Settings
                 }
             }
 
-            var parallelAction = new Action<ComplexPropertySerializationData>(comlexPropertyData =>
+            var parallelAction = new Action<ComplexPropertySerializationData>(complexPropertyData =>
             {
                 using (StringWriter textWriter = new StringWriter())
                 {
                     using (XmlTextWriter xmlWriter = new XmlTextWriter(textWriter))
                     {
-                        SerializeComplexPropertyValue(xmlWriter, comlexPropertyData);
+                        SerializeComplexPropertyValue(xmlWriter, complexPropertyData);
                     }
-                    comlexPropertyData.XmlString = textWriter.ToString();
+                    complexPropertyData.XmlString = textWriter.ToString();
                 }
             });
 
@@ -846,10 +846,10 @@ namespace LanbeLio.Client.Settings
                 {
                     xmlWriter.WriteStartElement(sourcePropertyValuePair.Key);
 
-                    ComplexPropertySerializationData comlexPropertyData;
-                    if (complexPropertyValuesDataLookup.TryGetValue(propertyValue.Property.Name, out comlexPropertyData))
+                    ComplexPropertySerializationData complexPropertyData;
+                    if (complexPropertyValuesDataLookup.TryGetValue(propertyValue.Property.Name, out complexPropertyData))
                     {
-                        using (StringReader textReader = new StringReader(comlexPropertyData.XmlString))
+                        using (StringReader textReader = new StringReader(complexPropertyData.XmlString))
                         {
                             using (XmlTextReader xmlReader = new XmlTextReader(textReader))
                             {

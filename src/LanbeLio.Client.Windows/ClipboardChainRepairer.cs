@@ -148,10 +148,10 @@ namespace LanbeLio.Client.Windows
                             File.Delete(_repairFileName);
                         }
                     }
-                    catch (Exception ex2)
+                    catch (Exception deleteEx)
                     {
-                        Logger.Default.Error(ex2);
-                        et = ex2;
+                        Logger.Default.Error(deleteEx);
+                        et = deleteEx;
                     }
                 }
                 return;
@@ -214,10 +214,10 @@ namespace LanbeLio.Client.Windows
                             File.Delete(_repairFileName);
                         }
                     }
-                    catch (Exception ex2)
+                    catch (Exception deleteEx)
                     {
-                        Logger.Default.Error(ex2, "ClipboardChainRepairer - error deleting file after error reading it");
-                        et = ex2;
+                        Logger.Default.Error(deleteEx, "ClipboardChainRepairer - error deleting file after error reading it");
+                        et = deleteEx;
                     }
                 }
             }
@@ -237,7 +237,7 @@ namespace LanbeLio.Client.Windows
             return new Dictionary<int, int>();
         }
 
-        public void AddActiveCliboardHandle(IntPtr handle, IntPtr nextHandle)
+        public void AddActiveClipboardHandle(IntPtr handle, IntPtr nextHandle)
         {
             int intHandle = 0;
             int intNextHandle = 0;

@@ -252,7 +252,7 @@ namespace LanbeLio.Client.Windows
                 ClipboardChainRepairer.Default.RepairChain();
                 _hwnd = hWnd;
                 _nextHWnd = User32.SetClipboardViewer(hWnd);
-                ClipboardChainRepairer.Default.AddActiveCliboardHandle(_hwnd, _nextHWnd);
+                ClipboardChainRepairer.Default.AddActiveClipboardHandle(_hwnd, _nextHWnd);
                 LogAThing(System.Diagnostics.TraceEventType.Verbose, TraceEventId.SetClipboardViewerStrategy__InitializeSetClipboardViewer, string.Format("ClipboardNotifier.SetClipboardViewerStrategy::Initialize() - SetClipboardViewer; Me: {0}, Next: {1}", _hwnd, _nextHWnd));
                 return true;
             }

@@ -138,7 +138,7 @@ namespace LanbeLio.Client.Windows
             {
                 ExcelAutomationPossible = true;
                 IRunningObjectTable rot;
-                Guid clsidexcel = new Guid("00000303-0000-0000-c000-000000000046");
+                Guid clsidFileMoniker = new Guid("00000303-0000-0000-c000-000000000046");
 
                 int retVal = Ole32.GetRunningObjectTable(out rot);
 
@@ -164,7 +164,7 @@ namespace LanbeLio.Client.Windows
                             Guid classGUID;
                             moniker[0].GetClassID(out classGUID);
 
-                            if (classGUID == clsidexcel)
+                            if (classGUID == clsidFileMoniker)
                             {
                                 Ole32.CreateBindCtx(0, out bindCtx);
                                 moniker[0].GetDisplayName(bindCtx, null, out displayName);

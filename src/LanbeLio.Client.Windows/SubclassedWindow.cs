@@ -147,7 +147,7 @@ namespace LanbeLio.Client.Windows
                         OnSizeOrPositionchanged();
                         break;
                     case WindowMessage.WM_PARENTNOTIFY:
-                        OnChildMessageReceived((WindowMessage)(wParam.ToInt32() & 0xFFFF), (int)(wParam.ToInt32() >> 0x10), lParam);
+                        OnChildMessageReceived((WindowMessage)(wParam.ToInt32() & 0xFFFF), wParam.ToInt32() >> 0x10, lParam);
                         break;
                     case WindowMessage.WM_PAINT:
                         OnPainted();
@@ -347,7 +347,7 @@ namespace LanbeLio.Client.Windows
         {
             SubclassedWindow subclassedWindow = obj as SubclassedWindow;
             return (subclassedWindow != null)
-                    && ((IntPtr)subclassedWindow._windowHandle == this._windowHandle);
+                    && (subclassedWindow._windowHandle == this._windowHandle);
         }
 
 

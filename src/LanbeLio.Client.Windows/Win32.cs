@@ -339,7 +339,7 @@ namespace LanbeLio.Client.Windows
             IRunningObjectTable runningObjectTable;
             if (Ole32.GetRunningObjectTable(out runningObjectTable) == 0)
             {
-                Guid clsid = new Guid("00000303-0000-0000-c000-000000000046"); // IWorkbook
+                Guid clsid = new Guid("00000303-0000-0000-c000-000000000046"); // file moniker
                 IEnumMoniker enumerator;
                 IntPtr countFetched = IntPtr.Zero;
                 IMoniker[] moniker = new IMoniker[1];
@@ -566,12 +566,12 @@ namespace LanbeLio.Client.Windows
         {
 
             var xlDeskWindow = User32.FindWindowEx(ExcelApplicationHwnd, IntPtr.Zero, "XLDESK", string.Empty);
-            var excel5Window = IntPtr.Zero;
+            var cellEditWindow = IntPtr.Zero;
             if (xlDeskWindow != IntPtr.Zero)
             {
-                excel5Window = User32.FindWindowEx(xlDeskWindow, IntPtr.Zero, "EXCEL6", string.Empty);
+                cellEditWindow = User32.FindWindowEx(xlDeskWindow, IntPtr.Zero, "EXCEL6", string.Empty);
             }
-            return excel5Window;
+            return cellEditWindow;
         }
     }
 
@@ -584,8 +584,7 @@ namespace LanbeLio.Client.Windows
 
         protected override IntPtr FindWindowHandle()
         {
-            var xlDeskWindow = User32.FindWindowEx(ExcelApplicationHwnd, IntPtr.Zero, "EXCEL<", string.Empty);
-            return xlDeskWindow;
+            return User32.FindWindowEx(ExcelApplicationHwnd, IntPtr.Zero, "EXCEL<", string.Empty);
         }
     }
 

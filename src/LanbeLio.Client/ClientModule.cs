@@ -23,7 +23,7 @@ namespace LanbeLio.Client
 
             Container.RegisterInstance(typeof(IEventAggregator), new EventAggregator());
 
-            Container.RegisterInstance(typeof(IAuthenticationService), (IAuthenticationService) new AuthenticationService());
+            Container.RegisterInstance(typeof(IAuthenticationService), new AuthenticationService());
         }
     }
 }

@@ -173,16 +173,16 @@ namespace LanbeLio.Client
             /// <summary>
             /// Mask password in the request string in log file
             /// </summary>
-            /// <param name="_request"></param>
+            /// <param name="request"></param>
             /// <returns></returns>
-            private string GetMaskedRequestForLog(string _request)
+            private string GetMaskedRequestForLog(string request)
             {
 
                 XmlWriterSettings settings = new XmlWriterSettings();
                 settings.Indent = true;
 
                 StringBuilder sb = new StringBuilder();
-                using (StringReader stringReader = new StringReader(_request))
+                using (StringReader stringReader = new StringReader(request))
                 using (StringWriter sWriter = new StringWriter(sb))
                 using (XmlReader reader = new XmlTextReader(stringReader) { XmlResolver = null })
                 using (XmlWriter writer = new XmlTextWriter(sWriter))

@@ -127,12 +127,12 @@ namespace LanbeLio.Client
         /// <summary>
         /// Name of FB form cache folder
         /// </summary>
-        public const string FORMULA_BUIDLER_DIR_NAME = "FormulaBuilder";
+        public const string FORMULA_BUILDER_DIR_NAME = "FormulaBuilder";
 
         /// <summary>
         /// Name of CB form cache folder
         /// </summary>
-        public const string CHART_BUIDLER_DIR_NAME = "ChartBuilder";
+        public const string CHART_BUILDER_DIR_NAME = "ChartBuilder";
 
         /// <summary>
         /// Name of the metric tree folder

@@ -25,8 +25,8 @@ namespace LanbeLio.Client
                     rijndael.Key = KEY;
                     rijndael.IV = IV;
 
-                    ICryptoTransform inkey = rijndael.CreateEncryptor(rijndael.Key, rijndael.IV);
-                    using (CryptoStream cryptoStream = new CryptoStream(memoryStream, inkey, CryptoStreamMode.Write))
+                    ICryptoTransform encryptor = rijndael.CreateEncryptor(rijndael.Key, rijndael.IV);
+                    using (CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write))
                     using (StreamWriter sw = new StreamWriter(cryptoStream, Encoding.UTF8))
                     {
                         sw.Write(plainText);
@@ -59,9 +59,9 @@ namespace LanbeLio.Client
 
                 rijndael.Key = KEY;
                 rijndael.IV = IV;
-                ICryptoTransform inkey = rijndael.CreateDecryptor(rijndael.Key, rijndael.IV);
+                ICryptoTransform decryptor = rijndael.CreateDecryptor(rijndael.Key, rijndael.IV);
                 using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(cipherText)))
-                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, inkey, CryptoStreamMode.Read))
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
                 using (StreamReader sr = new StreamReader(cryptoStream, Encoding.UTF8))
                 {
                     result = sr.ReadToEnd();

@@ -120,7 +120,7 @@ namespace LanbeLio.Client
         {
             if (this.ExpenseCodes.Count() >= 5)
             {
-                return this.ExpenseCodes.Take<string>(5).Concat(new[] { this.Seperator }).Concat(this.ExpenseCodes.OrderBy(x => x));
+                return this.ExpenseCodes.Take<string>(5).Concat(new[] { this.Separator }).Concat(this.ExpenseCodes.OrderBy(x => x));
             }
             else
             {
@@ -141,7 +141,7 @@ namespace LanbeLio.Client
         /// <summary>
         /// 15 chars
         /// </summary>
-        public string Seperator
+        public string Separator
         {
             get { return "---------------"; }
         }

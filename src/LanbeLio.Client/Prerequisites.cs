@@ -114,9 +114,9 @@ namespace LanbeLio.Client
                 ("SELECT HotFixID FROM Win32_QuickFixEngineering WHERE HotFixID=\"" + escapedHotFixID + "\"");
 
             // Get records 
-            foreach (ManagementObject obj in searcher.Get())
+            foreach (ManagementObject hotfix in searcher.Get())
             {
-                hotfixList.Add(obj["HotFixID"].ToString());
+                hotfixList.Add(hotfix["HotFixID"].ToString());
             }
 
             // Check results and Return

@@ -261,27 +261,27 @@ namespace LanbeLio.Client
             ///     Calls the ref data for the given <see cref="ExcelLinkId"/> as if it were a synchronous call. Takes no 
             ///     additional post data.
             /// </summary>
-            protected virtual T DownloadRefData(ExcelLinkId refDataType)
+            protected virtual T DownloadRefData(ExcelLinkId linkId)
             {
-                return this.DownloadRefData<T>(refDataType, string.Empty);
+                return this.DownloadRefData<T>(linkId, string.Empty);
             }
 
             /// <summary>
             ///     Calls the ref data for the given <see cref="ExcelLinkId"/> as if it were a synchronous call. 
             ///     Takes post data using the <paramref name="postString"/> parameter.
             /// </summary>
-            protected virtual T DownloadRefData(ExcelLinkId refDataType, string postString)
+            protected virtual T DownloadRefData(ExcelLinkId linkId, string postString)
             {
-                return this.DownloadRefData<T>(refDataType, postString);
+                return this.DownloadRefData<T>(linkId, postString);
             }
 
             /// <summary>
             ///     Calls the ref data for the given <see cref="ExcelLinkId"/> as if it were a synchronous call. Takes no 
             ///     additional post data and converts the data to the specified type.
             /// </summary>
-            protected virtual TDownload DownloadRefData<TDownload>(ExcelLinkId refDataType) where TDownload : class
+            protected virtual TDownload DownloadRefData<TDownload>(ExcelLinkId linkId) where TDownload : class
             {
-                return this.DownloadRefData<TDownload>(refDataType, string.Empty);
+                return this.DownloadRefData<TDownload>(linkId, string.Empty);
             }
 
             /// <summary>
@@ -289,7 +289,7 @@ namespace LanbeLio.Client
             ///     Takes post data using the <paramref name="postString"/> parameter and converts the data to
             ///     the specified type.
             /// </summary>
-            protected virtual TDownload DownloadRefData<TDownload>(ExcelLinkId refDataType, string postString)
+            protected virtual TDownload DownloadRefData<TDownload>(ExcelLinkId linkId, string postString)
                 where TDownload : class
             {
                 CheckManager();
@@ -302,14 +302,14 @@ namespace LanbeLio.Client
                     var worker = new HttpRequestCOM();
                     if (typeof(TDownload) == typeof(XmlDocument))
                     {
-                        var response = worker.SendRequest(postString, refDataType, false, true);
+                        var response = worker.SendRequest(postString, linkId, false, true);
                         var doc = new XmlDocument();
                         doc.LoadXml(response);
                         refData = (TDownload)(object)doc;
                     }
                     else
                     {
-                        using (var stream = worker.SendRequestAndReturnStream(postString, refDataType, false, true))
+                        using (var stream = worker.SendRequestAndReturnStream(postString, linkId, false, true))
                         {
                             refData = Serializer.Deserialize<TDownload>(stream);
                         }
@@ -401,7 +401,7 @@ namespace LanbeLio.Client
 
             public void AsyncEnsureMultipleRequestRefData(RefDataManager manager, RefDataManager.DataRefreshMode refreshMode, RefDataType refDataType)
             {
-                var thread = new Thread(obj => 
+                var thread = new Thread(state => 
                 {
                     try
                     {
@@ -457,13 +457,13 @@ namespace LanbeLio.Client
             where TInput : class
             where TOutput : class
         {
-            Type refDataType2;
-            if (!_dynamicRefDataMap.TryGetValue(refDataType, out refDataType2))
+            Type refDataClass;
+            if (!_dynamicRefDataMap.TryGetValue(refDataType, out refDataClass))
             {
                 throw new ArgumentException("refDataType");
             }
 
-            var refData = (IRefData<TInput, TOutput>)Activator.CreateInstance(refDataType2);
+            var refData = (IRefData<TInput, TOutput>)Activator.CreateInstance(refDataClass);
             refData.Manager = this;
 
             return refData;

@@ -20,7 +20,7 @@ namespace LanbeLio.Excel.External
         [DataMember(Order = 4)]
         public HashSet<int> Capabilities = new HashSet<int>();
 
-        public void addFunctionalityPermissions(params OfficeFunctionalityItem[] items)
+        public void AddFunctionalityPermissions(params OfficeFunctionalityItem[] items)
         {
             foreach(var item in items)
             {

@@ -64,7 +64,7 @@ namespace MELMEFENAddin
         private static void Start(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
         {
             // Excel calls on its UI thread: that thread becomes the add-in's UI thread.
-            _ = MainUiThreadInvoker.Default;
+            GC.KeepAlive(MainUiThreadInvoker.Default);
             var excel = (Microsoft.Office.Interop.Excel.Application)application;
             OfficeApplicationWindow.GetWindowHandleCallback = () => new IntPtr(excel.Hwnd);
             if (Prerequisites.IsPrerequisiteMissing())

@@ -226,7 +226,7 @@ namespace LanbeLio.Client.Tests
             ClipboardChainRepairer repairer = ClipboardChainRepairer.Default;
             try
             {
-                repairer.AddActiveCliboardHandle(viewer, next);
+                repairer.AddActiveClipboardHandle(viewer, next);
 
                 Assert.Equal(next.ToInt32(), ReadChainFile()[viewer.ToInt32()]);
                 Assert.Equal(next.ToInt32(), NewRepairer().ActiveClipboardHandles[viewer.ToInt32()]);
@@ -259,7 +259,7 @@ namespace LanbeLio.Client.Tests
             {
                 User32.SetClipboardViewer(next);
                 Assert.Equal(next, User32.SetClipboardViewer(gone));
-                repairer.AddActiveCliboardHandle(gone, next);
+                repairer.AddActiveClipboardHandle(gone, next);
 
                 // the viewer's process ends without leaving the chain
                 WinApiHost.DestroyWindow(gone);

@@ -189,7 +189,7 @@ namespace LanbeLio.Client.Tests
             Assert.True(_permissions.UserHasExcelDataPermission());
             _manager.Logout(true);
             var onDisk = new OfficePermissions();
-            onDisk.addFunctionalityPermissions(OfficeFunctionalityItem.Charting);
+            onDisk.AddFunctionalityPermissions(OfficeFunctionalityItem.Charting);
             onDisk.Capabilities.Add((int)OfficeCapability.EnhancedUsageTrackingEnabled);
             using (FileStream file = File.Create(PermissionsFile))
             {
