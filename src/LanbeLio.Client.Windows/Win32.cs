@@ -639,10 +639,7 @@ namespace LanbeLio.Client.Windows
                                    select proc.Id;
                 var processIds = processQuery.ToList();
 
-                if (processIds.Count > 0) return true;
-
-                return processIds.Count == ProcCount &&
-                    processIds.Select(id => !_procList.Contains(id)).FirstOrDefault();
+                return processIds.Count > 0;
             }
         }
     }
