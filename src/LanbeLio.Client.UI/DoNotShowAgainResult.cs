@@ -9,8 +9,8 @@ namespace LanbeLio.Client.UI
     [Flags]
     public enum DoNotShowAgainResult
     {
-        Yes,
-        No,
-        DoNotShowAgain
+        Yes = 1,
+        No = 2,
+        DoNotShowAgain = 4
     }
 }

@@ -243,19 +243,22 @@ namespace LanbeLio.Client.Windows
             int intNextHandle = 0;
             try
             {
-                intHandle = handle.ToInt32();
-                intNextHandle = nextHandle.ToInt32();
-                Dictionary<int, int> ach = ActiveClipboardHandles;
-                if (ach.ContainsKey(intHandle) && ach[intHandle] != intNextHandle)  // Safe guard against the odd possibilty of multiple instances Hooking On, ignoring the second for the hook relationship.
+                lock (_sync)
                 {
-                    ach[intHandle] = intNextHandle;
+                    intHandle = handle.ToInt32();
+                    intNextHandle = nextHandle.ToInt32();
+                    Dictionary<int, int> ach = ActiveClipboardHandles;
+                    if (ach.ContainsKey(intHandle) && ach[intHandle] != intNextHandle)  // Safe guard against the odd possibilty of multiple instances Hooking On, ignoring the second for the hook relationship.
+                    {
+                        ach[intHandle] = intNextHandle;
+                    }
+                    else
+                    {
+                        ach.Add(intHandle, intNextHandle);
+                    }
+                    ClipboardNotifier.LogAThing(System.Diagnostics.TraceEventType.Verbose, TraceEventId.ClipboardChainRepairer__AddActiveCliboardHandleEvent, string.Format("ClipboardChainRepairer::AddActiveClipboardHandle({0},{1})", intHandle, intNextHandle));
+                    WriteListToFile(ach);
                 }
-                else
-                {
-                    ach.Add(intHandle, intNextHandle);
-                }
-                ClipboardNotifier.LogAThing(System.Diagnostics.TraceEventType.Verbose, TraceEventId.ClipboardChainRepairer__AddActiveCliboardHandleEvent, string.Format("ClipboardChainRepairer::AddActiveClipboardHandle({0},{1})", intHandle, intNextHandle));
-                WriteListToFile(ach);
             }
             catch (Exception ex)
             {
@@ -269,14 +272,17 @@ namespace LanbeLio.Client.Windows
             int intNextHandle = 0;
             try
             {
-                Dictionary<int, int> ach = ActiveClipboardHandles;
-                intHandle = handle.ToInt32();
-                intNextHandle = newNextHandle.ToInt32();
-                if (ach.ContainsKey(intHandle) && ach[intHandle] != intNextHandle)
+                lock (_sync)
                 {
-                    ach[intHandle] = intNextHandle;
-                    ClipboardNotifier.LogAThing(System.Diagnostics.TraceEventType.Verbose, TraceEventId.ClipboardChainRepairer__FileChanged, string.Format("ClipboardChainRepairer::UpdateActiveClipbaordHandle({0},{1})", intHandle, intNextHandle));
-                    WriteListToFile(ach);
+                    Dictionary<int, int> ach = ActiveClipboardHandles;
+                    intHandle = handle.ToInt32();
+                    intNextHandle = newNextHandle.ToInt32();
+                    if (ach.ContainsKey(intHandle) && ach[intHandle] != intNextHandle)
+                    {
+                        ach[intHandle] = intNextHandle;
+                        ClipboardNotifier.LogAThing(System.Diagnostics.TraceEventType.Verbose, TraceEventId.ClipboardChainRepairer__FileChanged, string.Format("ClipboardChainRepairer::UpdateActiveClipbaordHandle({0},{1})", intHandle, intNextHandle));
+                        WriteListToFile(ach);
+                    }
                 }
             }
             catch (Exception ex)
@@ -290,11 +296,14 @@ namespace LanbeLio.Client.Windows
             int intHandle = 0;
             try
             {
-                Dictionary<int, int> ach = ActiveClipboardHandles;
-                intHandle = handle.ToInt32();
-                ach.Remove(intHandle);
-                ClipboardNotifier.LogAThing(System.Diagnostics.TraceEventType.Verbose, TraceEventId.ClipboardChainRepairer__RemoveActiveCliboardHandleEvent, string.Format("ClipboardChainRepairer::RemoveActiveClipbaordHandle({0})", intHandle));
-                WriteListToFile(ach);
+                lock (_sync)
+                {
+                    Dictionary<int, int> ach = ActiveClipboardHandles;
+                    intHandle = handle.ToInt32();
+                    ach.Remove(intHandle);
+                    ClipboardNotifier.LogAThing(System.Diagnostics.TraceEventType.Verbose, TraceEventId.ClipboardChainRepairer__RemoveActiveCliboardHandleEvent, string.Format("ClipboardChainRepairer::RemoveActiveClipbaordHandle({0})", intHandle));
+                    WriteListToFile(ach);
+                }
             }
             catch (Exception ex)
             {

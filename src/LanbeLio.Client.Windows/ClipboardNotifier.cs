@@ -72,6 +72,11 @@ namespace LanbeLio.Client.Windows
                 _notificationStrategy.Destroy();
                 _ednw.EventHandler -= clipboardEventHandler;
                 _instance = null;
+                if (_clipboardTimer != null)
+                {
+                    _clipboardTimer.Dispose();
+                    _clipboardTimer = null;
+                }
             }
             catch (Exception ex)
             {
@@ -135,10 +140,13 @@ namespace LanbeLio.Client.Windows
             }
             else
             {
-                _clipboardTimer.Change(_currentTimeout, -1);
-                if (_currentTimeout < MAX_CLIPBOARD_TIMEOUT)
+                lock (_lock)
                 {
-                    _currentTimeout = (int) (_currentTimeout * 1.2);
+                    _clipboardTimer.Change(_currentTimeout, -1);
+                    if (_currentTimeout < MAX_CLIPBOARD_TIMEOUT)
+                    {
+                        _currentTimeout = (int) (_currentTimeout * 1.2);
+                    }
                 }
             }
         }
@@ -156,7 +164,10 @@ namespace LanbeLio.Client.Windows
 
         private void ResetTimeout()
         {
-            _currentTimeout = INIT_CLIPBOARD_TIMEOUT;
+            lock (_lock)
+            {
+                _currentTimeout = INIT_CLIPBOARD_TIMEOUT;
+            }
         }
 		
         public static void Disable()

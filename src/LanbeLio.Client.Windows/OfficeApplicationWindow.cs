@@ -178,6 +178,7 @@ namespace LanbeLio.Client.Windows
         private IntPtr FindExcelMainWindowForProcess(int requestedExcelProcessId)
         {
             _requestedExcelProcessId = requestedExcelProcessId;
+            _requestedExcelMainWindow = IntPtr.Zero;
             User32.EnumWindows(new User32.EnumThreadWindowsCallback(OnEnumerateTopLevelWindowsForExcelAutomation), IntPtr.Zero);
             return _requestedExcelMainWindow;
         }

@@ -42,6 +42,7 @@ namespace LanbeLio.Client.Windows
             { "OpusApp", "Word" },
             { "PPTFrameClass", "PowerPoint" },
             { "PP12FrameClass", "PowerPoint" }, // for PowerPoint 2007
+            { "PP11FrameClass", "PowerPoint" }, // for PowerPoint 2003
             { "PP9FrameClass", "PowerPoint" }   // for PowerPoint 97
         };
 
@@ -168,6 +169,7 @@ namespace LanbeLio.Client.Windows
                             {
                                 Ole32.CreateBindCtx(0, out bindCtx);
                                 moniker[0].GetDisplayName(bindCtx, null, out displayName);
+                                Marshal.ReleaseComObject(bindCtx);
 
                                 // The returned 'displayName' does not appear to be
                                 // in any particular order.
@@ -210,6 +212,15 @@ namespace LanbeLio.Client.Windows
                         catch (NotImplementedException)
                         {
                             // Do not rethrow - can safely ignore if Excel is not running.
+                        }
+                        catch (InvalidCastException ice)
+                        {
+                            // This entry is not a workbook: go on with the next one.
+                            FENDALIO.Logging.Logger.Default.Error(ice);
+                        }
+                        finally
+                        {
+                            Marshal.ReleaseComObject(moniker[0]);
                         }
                     }
                 }

@@ -26,9 +26,15 @@ namespace LanbeLio.Client.Windows
 
             for (int k = 0; k < nLen; k++)
             {
-                if (UserHive.OpenSubKey(key + "\\" + parts[k]) == null)
+                using (RegistryKey existing = UserHive.OpenSubKey(key + "\\" + parts[k]))
                 {
-                    UserHive.OpenSubKey(key, true).CreateSubKey(parts[k]);
+                    if (existing == null)
+                    {
+                        using (RegistryKey parent = UserHive.OpenSubKey(key, true))
+                        {
+                            parent.CreateSubKey(parts[k]).Close();
+                        }
+                    }
                 }
                 key += parts[k] + "\\";
             }

@@ -72,7 +72,7 @@ namespace LanbeLio.Client.Windows
                 if (windowInfo.Caption != null)
                 {
                     if (currentCaption == null)
-                        currentCaption = User32.GetWindowText(hWnd, windowInfo.Caption.Length + 10);
+                        currentCaption = User32.GetWindowText(hWnd);
                     if (windowInfo.Caption.EndsWith("*"))
                     {
                         if (!currentCaption.StartsWith(windowInfo.Caption.Substring(0, windowInfo.Caption.Length - 1))) continue;
@@ -360,6 +360,7 @@ namespace LanbeLio.Client.Windows
                         {
                             Ole32.CreateBindCtx(0, out ctx);
                             moniker[0].GetDisplayName(ctx, null, out displayName);
+                            Marshal.ReleaseComObject(ctx);
 
                             var extension = Path.GetExtension(displayName);
                             if (_excelFileExtensions.Contains(extension))
@@ -376,6 +377,7 @@ namespace LanbeLio.Client.Windows
                                         if (!_activeApplicationCache.ContainsKey(excelApplication.Hwnd))
                                         {
                                             _activeApplicationCache.Add(excelApplication.Hwnd, excelApplication);
+                                            excelApplication = null;
                                         }                                        
                                     }
                                 }
@@ -387,7 +389,10 @@ namespace LanbeLio.Client.Windows
                                         Marshal.ReleaseComObject(workbook);
                                         workbook = null;
                                     }
-
+                                    if (excelApplication != null)
+                                    {
+                                        Marshal.ReleaseComObject(excelApplication);
+                                    }
                                 }
 
 
@@ -397,6 +402,10 @@ namespace LanbeLio.Client.Windows
                     catch (NotImplementedException ex)
                     {
                         //silent fail
+                    }
+                    finally
+                    {
+                        Marshal.ReleaseComObject(moniker[0]);
                     }
                 }
             }
@@ -411,7 +420,7 @@ namespace LanbeLio.Client.Windows
                     if (application.ActiveWindow == null)
                     {
                         application.Interactive = false;
-                        break; //nothing more to do; abort
+                        continue; //nothing more to do for this one
                     }
                     if (application.ActiveWindow.SelectedSheets.Count > 1) //grouped sheets
                         throw new ExcelGroupedSheetsException(application.Caption);

@@ -166,6 +166,16 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void DestroyNotifier_WithACopyPending_RaisesNoEvent()
+        {
+            NewNotifier(formatListeners: true);
+            WinApiHost.ClipboardChanged();
+            ClipboardNotifier.DestroyNotifier();
+
+            Assert.Equal(0, ChangesAfterAWhile());
+        }
+
+        [Fact]
         public void WithoutFormatListeners_TheViewerChainTakesOver_AndPassesMessagesToTheNextViewer()
         {
             IntPtr nextViewer = CreateWindow("NextViewer");

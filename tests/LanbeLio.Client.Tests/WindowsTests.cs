@@ -262,6 +262,26 @@ namespace LanbeLio.Client.Tests
         }
 
         [Fact]
+        public void BulkWindowLoader_ComparesALongCaptionInFull_AfterAShortOne()
+        {
+            using (var excel = new ExcelWindows())
+            {
+                const string longCaption = "Quarterly report for all regions";
+                IntPtr report = WinApiHost.CreateWindow(excel.Desk, "EXCEL7", longCaption, new Rectangle(40, 150, 1024, 620), ExcelWindows.ProcessId);
+                IntPtr found = IntPtr.Zero;
+                var windows = new List<WindowInfo>
+                {
+                    new WindowInfo("EXCEL7", "Book2", h => { }),
+                    new WindowInfo("EXCEL7", longCaption, h => found = h)
+                };
+
+                new BulkWindowLoader(excel.Main, windows).LoadWindows();
+
+                Assert.Equal(report, found);
+            }
+        }
+
+        [Fact]
         public void WindowFinder_FindsAllDescendantsMatching()
         {
             using (var excel = new ExcelWindows())
@@ -287,6 +307,18 @@ namespace LanbeLio.Client.Tests
 
                 Assert.NotEqual("", LocalString.Get("Office_Readiness_Dialog_Box"));
                 Assert.Equal(string.Format(LocalString.Get("Office_Readiness_Dialog_Box"), ExcelWindows.Caption), e.Message);
+            }
+
+            // a disabled PowerPoint 2003
+            IntPtr powerPoint = WinApiHost.CreateWindow(IntPtr.Zero, "PP11FrameClass", "Microsoft PowerPoint", new Rectangle(0, 0, 400, 300), ExcelWindows.ProcessId);
+            try
+            {
+                WinApiHost.SetEnabled(powerPoint, false);
+                Assert.Throws<OfficeWindowDisabledException>(() => OfficeReadinessTests.TestOfficeWindowsEnabled());
+            }
+            finally
+            {
+                WinApiHost.DestroyWindow(powerPoint);
             }
         }
 
