@@ -46,6 +46,7 @@ namespace FENDALIO.Logging
 
             public override void WriteLine(string message)
             {
+                Logger.Default.Info(message);
             }
 
             public override void TraceEvent(TraceEventCache eventCache, string source, TraceEventType eventType, int id, string message)

@@ -78,8 +78,12 @@ namespace LanbeLio.Client.Groups
                 this.FullName.CompareTo(other.FullName) == 0  &&
                 this.EmailAddress.CompareTo(other.EmailAddress) == 0)
                     return 0;
+            else if (this.UserId.CompareTo(other.UserId) != 0)
+                return this.UserId.CompareTo(other.UserId);
+            else if (this.FullName.CompareTo(other.FullName) != 0)
+                return this.FullName.CompareTo(other.FullName);
             else
-                return -1;
+                return this.EmailAddress.CompareTo(other.EmailAddress);
         }
 
         #endregion

@@ -92,7 +92,19 @@ namespace LanbeLio.Client.Groups
             {
                 return 0;
             }
-            return -1;
+            if (GroupId.CompareTo(other.GroupId) != 0)
+            {
+                return GroupId.CompareTo(other.GroupId);
+            }
+            if (GroupName.CompareTo(other.GroupName) != 0)
+            {
+                return GroupName.CompareTo(other.GroupName);
+            }
+            // the group that has the first administrator the other lacks comes first
+            OfficeUser firstDifferent = Administrators.Where(admin => !other.Administrators.Any(otherAdmin => otherAdmin.CompareTo(admin) == 0))
+                .Concat(other.Administrators.Where(otherAdmin => !Administrators.Any(admin => admin.CompareTo(otherAdmin) == 0)))
+                .Min();
+            return Administrators.Any(admin => admin.CompareTo(firstDifferent) == 0) ? -1 : 1;
         }
     }
 }

@@ -49,6 +49,8 @@ namespace LanbeLio.Client.Menus
 			if (ruleSetId == _currentRuleSet && !forceReload)
 				return;
 
+			_currentRuleSet = ruleSetId;
+
 			Interlocked.Exchange<Task<Hashtable>>(ref _controlList, Task<Hashtable>.Factory.StartNew(() =>
 				{
 					XmlDocument doc = RefDataManager.Default.GetRefData<XmlDocument>(RefDataType.Menu);
@@ -61,7 +63,6 @@ namespace LanbeLio.Client.Menus
 		/// </summary>
 		public Hashtable GetData(int ruleSetId, XmlDocument doc)
 		{
-			_currentRuleSet = ruleSetId;
 			// Create the menu Hashtable
 			Hashtable menus = new Hashtable();
 

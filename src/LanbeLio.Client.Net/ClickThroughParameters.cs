@@ -148,18 +148,27 @@ namespace LanbeLio.Client.Net
             foreach (string s in _ctParams.Values)
             {
                 size += 4;      // parameter id
-                size += (s.Length + 1);
+                size += WrittenSize(s);
             }
             // company id
             size += 4;
 
-            var len = _result.Length;
+            // length and text of the value
+            size += WrittenSize(_result);
+            return size;
+        }
 
-            // length
-            var lengthUpperBound = len < 128 ? 1 : 2;
-
-            // text of the value
-            size += (_result.Length + lengthUpperBound);
+        /// <summary>
+        /// The bytes that BinaryWriter writes for the string: its UTF-8 length as a 7-bit encoded number, then its UTF-8 text.
+        /// </summary>
+        private static int WrittenSize(string value)
+        {
+            int length = Encoding.UTF8.GetByteCount(value);
+            int size = length + 1;
+            for (int rest = length >> 7; rest != 0; rest >>= 7)
+            {
+                size++;
+            }
             return size;
         }
         #region IEnumerable<KeyValuePair<int,string>> Members

@@ -55,7 +55,7 @@ namespace LanbeLio.Client.Net
                 if ((pos = contentType.IndexOf("charset=", StringComparison.OrdinalIgnoreCase)) > -1)
                 {
                     // Get encoding format
-                    encoding = Encoding.GetEncoding(contentType.Substring(pos + 8));
+                    encoding = Encoding.GetEncoding(contentType.Substring(pos + 8).Split(';')[0].Trim().Trim('"'));
                 }
                 else if (contentType.IndexOf("xml") > -1)
                 {
@@ -433,6 +433,7 @@ namespace LanbeLio.Client.Net
                 {
                     success = false;
                 }
+                response.Close();
             }
             catch (UriFormatException ufe)
             {

@@ -86,7 +86,7 @@ namespace LanbeLio.Client.RefData
                     }
                     else
                     {
-                        _formula = "=\"" + Value + "\"";
+                        _formula = "=\"" + Value.Replace("\"", "\"\"") + "\"";
                     }
                 }
                 return _formula;

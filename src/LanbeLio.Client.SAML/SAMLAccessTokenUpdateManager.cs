@@ -124,6 +124,7 @@ namespace LanbeLio.Client.SAML
 				//Wait till update time
 				cancellationToken.WaitHandle.WaitOne(updateInterval);
 			}
+			mutex.Dispose();
 		}
 
 		private void DoRetrieveToken()
@@ -249,6 +250,7 @@ namespace LanbeLio.Client.SAML
 				{
 					mutex.ReleaseMutex();
 				}
+				mutex.Dispose();
 			}
 		}
 

@@ -68,12 +68,14 @@ namespace LanbeLio.Client.Serialization
 						if (_weekdays == null)
 						{
 							System.Globalization.DateTimeFormatInfo info = System.Threading.Thread.CurrentThread.CurrentCulture.DateTimeFormat;
-							_weekdays = new List<DayOfWeek>() { info.FirstDayOfWeek };
+							List<DayOfWeek> weekdays = new List<DayOfWeek>() { info.FirstDayOfWeek };
 							int firstDayNum = (int)info.FirstDayOfWeek;
 							for (int nextDayNum = (firstDayNum + 1) % 7; nextDayNum != firstDayNum; nextDayNum = (nextDayNum + 1) % 7)
 							{
-								_weekdays.Add((DayOfWeek)nextDayNum);
+								weekdays.Add((DayOfWeek)nextDayNum);
 							}
+							System.Threading.Thread.MemoryBarrier();
+							_weekdays = weekdays;
 						}
 					}
 				}

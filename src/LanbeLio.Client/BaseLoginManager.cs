@@ -313,11 +313,11 @@ namespace LanbeLio.Client
         /// <param name="requestFirstLoginSettingsOnSuccess">Whether first login settings (utilities workbook, etc) should be requested when the event is raised.</param>
         protected virtual void OnLoginSuccessful(Boolean requestFirstLoginSettingsOnSuccess)
         {
+            var loginEventArgs = new LoginEventArgs();
+            loginEventArgs.RequestFirstLoginSettingsOnSuccess = requestFirstLoginSettingsOnSuccess;
             if (LoginSuccessful != null)
             {
                 TraceLogger.Instance.Get(TraceCategory.Service).TraceEvent(System.Diagnostics.TraceEventType.Information, (int)TraceEventId.ServiceCall_LoginSuccessfulEvent, "LanbeLio.Client.BaseLoginManager.LoginSuccessful() event being raised.");
-                var loginEventArgs = new LoginEventArgs();
-                loginEventArgs.RequestFirstLoginSettingsOnSuccess = requestFirstLoginSettingsOnSuccess;
 
                 var uiService = CommonServiceLocator.ServiceLocator.Current.GetInstance<LanbeLio.Client.InternalServices.Interfaces.IUserInteractionService>();
                 if (uiService != null)
@@ -328,11 +328,11 @@ namespace LanbeLio.Client
                 {
                     LoginSuccessful(this, loginEventArgs);
                 }
+            }
 
-                if (RefreshUI != null)
-                {
-                    RefreshUI(this, loginEventArgs); //reuse same event args
-                }
+            if (RefreshUI != null)
+            {
+                RefreshUI(this, loginEventArgs); //reuse same event args
             }
         }
 

@@ -44,7 +44,7 @@ namespace LanbeLio.Client
             {
                 return false;
             }
-            return this.Username == other.Username && this.UrlRoot == other.UrlRoot;
+            return this.CompareTo(other) == 0;
         }
     }
 }

@@ -11,6 +11,7 @@ namespace LanbeLio.Client
     public class OSInformation
     {
         private const byte VER_NT_WORKSTATION = 1;
+        private const byte VER_NT_DOMAIN_CONTROLLER = 2;
         private const byte VER_NT_SERVER = 3;
 
         public enum Version
@@ -107,6 +108,7 @@ namespace LanbeLio.Client
                                     resOsId = Version.WinVista;
                                     break;
 
+                                case VER_NT_DOMAIN_CONTROLLER:
                                 case VER_NT_SERVER:
                                     resOsId = Version.Win2008;
                                     break;
@@ -120,6 +122,7 @@ namespace LanbeLio.Client
                                     resOsId = Version.Win7;
                                     break;
 
+                                case VER_NT_DOMAIN_CONTROLLER:
                                 case VER_NT_SERVER:
                                     resOsId = Version.Win2008R2;
                                     break;
@@ -132,6 +135,7 @@ namespace LanbeLio.Client
                                     resOsId = Version.Win8;
                                     break;
 
+                                case VER_NT_DOMAIN_CONTROLLER:
                                 case VER_NT_SERVER:
                                     resOsId = Version.Win2012;
                                     break;
@@ -144,6 +148,7 @@ namespace LanbeLio.Client
                                     resOsId = Version.Win81;
                                     break;
 
+                                case VER_NT_DOMAIN_CONTROLLER:
                                 case VER_NT_SERVER:
                                     resOsId = Version.Win2012R2;
                                     break;

@@ -110,13 +110,18 @@ namespace LanbeLio.Client
 
             // Build query 
             string escapedHotFixID = hotFixID.ToUpper().Replace("\\", "\\\\").Replace("\"", "\\\"");
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher
-                ("SELECT HotFixID FROM Win32_QuickFixEngineering WHERE HotFixID=\"" + escapedHotFixID + "\"");
-
-            // Get records 
-            foreach (ManagementObject hotfix in searcher.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher
+                ("SELECT HotFixID FROM Win32_QuickFixEngineering WHERE HotFixID=\"" + escapedHotFixID + "\""))
+            using (ManagementObjectCollection hotfixes = searcher.Get())
             {
-                hotfixList.Add(hotfix["HotFixID"].ToString());
+                // Get records
+                foreach (ManagementObject hotfix in hotfixes)
+                {
+                    using (hotfix)
+                    {
+                        hotfixList.Add(hotfix["HotFixID"].ToString());
+                    }
+                }
             }
 
             // Check results and Return
@@ -143,11 +148,13 @@ namespace LanbeLio.Client
                 if (mssynckey != null)
                 {
                     installStatus = mssynckey.GetValue("Install", 0).ToString();
+                    mssynckey.Close();
                     if ( Convert.ToInt32(installStatus) != 1 ) {
                         mssynckey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft Sync Framework\v2.1\Setup\SynchronizationX64\1033");
                         if (mssynckey != null)
                         {
                             installStatus = mssynckey.GetValue("Install", 0).ToString();
+                            mssynckey.Close();
                         }
                     }
                 }
@@ -167,6 +174,7 @@ namespace LanbeLio.Client
                 if (mssynckey != null)
                 {
                     installStatus = mssynckey.GetValue("Install", 0).ToString();
+                    mssynckey.Close();
                     if ( Convert.ToInt32(installStatus) != 1 ) {
                         registryPath = @"SOFTWARE\Microsoft\Microsoft Sync Framework\v2.1\Setup\SynchronizationX86\1033";
                         if (OSInformation.GetArchitecture() == CpuArchitecture.X64)
@@ -177,6 +185,7 @@ namespace LanbeLio.Client
                         if (mssynckey != null)
                         {
                             installStatus = mssynckey.GetValue("Install", 0).ToString();
+                            mssynckey.Close();
                         }
                     }
                 }
@@ -205,11 +214,13 @@ namespace LanbeLio.Client
                 if (mssynckey != null)
                 {
                     installStatus = mssynckey.GetValue("Install", 0).ToString();
+                    mssynckey.Close();
                     if ( Convert.ToInt32(installStatus) != 1 ) {
                         mssynckey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft Sync Framework\v2.1\Setup\SyncServicesADOX64\1033");
                         if (mssynckey != null)
                         {
                             installStatus = mssynckey.GetValue("Install", 0).ToString();
+                            mssynckey.Close();
                         }
                     }
                 }
@@ -229,6 +240,7 @@ namespace LanbeLio.Client
                 if (mssynckey != null)
                 {
                     installStatus = mssynckey.GetValue("Install", 0).ToString();
+                    mssynckey.Close();
                     if ( Convert.ToInt32(installStatus) != 1 ) {
                         registryPath = @"SOFTWARE\Microsoft\Microsoft Sync Framework\v2.1\Setup\SyncServicesADOX86\1033";
                         if (OSInformation.GetArchitecture() == CpuArchitecture.X64)
@@ -239,6 +251,7 @@ namespace LanbeLio.Client
                         if (mssynckey != null)
                         {
                             installStatus = mssynckey.GetValue("Install", 0).ToString();
+                            mssynckey.Close();
                         }
                     }
                 }
@@ -329,6 +342,10 @@ namespace LanbeLio.Client
             window.Content = contentStack;
             window.SizeToContent = SizeToContent.Height;
             window.Topmost = true;
+            window.Closed += (sender, e) =>
+            {
+                System.Windows.Application.Current.ShutdownMode = tempShutdownMode;
+            };
             window.Show();
         }
 

@@ -67,6 +67,7 @@ namespace LanbeLio.Client
         public void SetSize(int newSize)
         {
             _size = newSize;
+            TrimList();
         }
 
         public IEnumerator<T> GetEnumerator()

@@ -29,6 +29,9 @@ namespace LanbeLio.Client.Tests
             }
 
             Assert.Equal(new[] { 5, 4, 3 }, set);
+
+            set.SetSize(2);
+            Assert.Equal(new[] { 5, 4 }, set);
         }
 
         [Fact]

@@ -163,9 +163,11 @@ namespace LanbeLio.Client.Tests
         {
             Assert.Equal(0, Group(3, "Three", 1, 2).CompareTo(Group(3, "Three", 2, 1)));
             Assert.Equal(-1, Group(3, "Three", 1, 2).CompareTo(Group(3, "Three", 1)));
-            Assert.Equal(-1, Group(3, "Three", 1).CompareTo(Group(3, "Three", 1, 2)));
-            Assert.Equal(-1, Group(3, "Three", 1).CompareTo(Group(3, "Other", 1)));
+            Assert.Equal(1, Group(3, "Three", 1).CompareTo(Group(3, "Three", 1, 2)));
+            Assert.Equal(1, Math.Sign(Group(3, "Three", 1).CompareTo(Group(3, "Other", 1))));
+            Assert.Equal(-1, Math.Sign(Group(3, "Other", 1).CompareTo(Group(3, "Three", 1))));
             Assert.Equal(-1, Group(3, "Three", 1).CompareTo(Group(4, "Three", 1)));
+            Assert.Equal(1, Group(4, "Three", 1).CompareTo(Group(3, "Three", 1)));
         }
 
         [Fact]
@@ -175,6 +177,11 @@ namespace LanbeLio.Client.Tests
             other.GroupAdmins[0].Email = "changed@example.com";
 
             Assert.Equal(-1, Group(3, "Three", 1).CompareTo(other));
+
+            OfficeUser first = Group(3, "Three", 1).Administrators[0];
+            OfficeUser second = Group(3, "Three", 2).Administrators[0];
+            Assert.Equal(-1, first.CompareTo(second));
+            Assert.Equal(1, second.CompareTo(first));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -189,6 +190,14 @@ namespace LanbeLio.Client.Tests
             Assert.Equal(new Uri("http://office-proxy.test:8080"), proxy.Address);
             Assert.Equal("corp", ((NetworkCredential)proxy.Credentials).Domain);
             Assert.Equal("joe", ((NetworkCredential)proxy.Credentials).UserName);
+        }
+
+        [Fact]
+        public void ResponseEncodingIsTheContentTypesCharset_QuotedOrFollowedByOtherParameters()
+        {
+            Assert.Equal(Encoding.UTF8, HttpWebRequestUtilities.GetEncoding("text/xml; charset=utf-8"));
+            Assert.Equal(Encoding.UTF8, HttpWebRequestUtilities.GetEncoding("text/xml; charset=\"utf-8\""));
+            Assert.Equal(Encoding.UTF8, HttpWebRequestUtilities.GetEncoding("text/xml; charset=utf-8; format=flowed"));
         }
 
         [Fact]

@@ -307,6 +307,11 @@ namespace LanbeLio.Client.Tests
                 Assert.Equal(new[] { "USD", "EUR", "REP" }, Values(MenuManager.Default.GetItemsForControl(ControlId.MELMEFENCurrencyTypes)));
                 Assert.Equal(new[] { "FY", "FQ" }, Values(MenuManager.Default.GetItemsForControl(ControlId.MELMEFENTimePeriods)));
                 Assert.Equal(new[] { "FY", "CY" }, Values(MenuManager.Default.GetItemsForControl(ControlId.MELMEFENPeriodType)));
+
+                // an older load of rule set 0 that finishes late does not stop the switch back to it
+                MenuManager.Default.GetData(0, RefDataManager.Default.GetRefData<XmlDocument>(RefDataType.Menu));
+                MenuManager.Default.SetRuleSet(0);
+                Assert.Equal(new[] { "USD", "EUR", "JPY", "REP" }, Values(MenuManager.Default.GetItemsForControl(ControlId.MELMEFENCurrencyTypes)));
             }
             finally
             {

@@ -33,14 +33,15 @@ namespace LanbeLio.Client.Tests
         }
 
         [Theory]
-        [InlineData(5)]
-        [InlineData(200)]
-        public void ClickThroughParametersSizeIsTheLengthOfTheirBinaryForm(int resultLength)
+        [InlineData(5, 'r', "yz")]
+        [InlineData(200, 'r', "yz")]
+        [InlineData(100, '\u00e9', "Gr\u00f6\u00dfe")]
+        public void ClickThroughParametersSizeIsTheLengthOfTheirBinaryForm(int resultLength, char resultCharacter, string value)
         {
             var ctp = new ClickThroughParameters();
             ctp[2] = "x";
-            ctp[3] = "yz";
-            ctp.Result = new string('r', resultLength);
+            ctp[3] = value;
+            ctp.Result = new string(resultCharacter, resultLength);
 
             var ms = new MemoryStream();
             ctp.Serialize(ms);

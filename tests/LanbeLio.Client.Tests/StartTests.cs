@@ -43,5 +43,15 @@ namespace LanbeLio.Client.Tests
             }
             Assert.Equal("smoke", AddinStart.IntegrationTestTags);
         }
+
+        [Fact]
+        public void TraceEventsWithArgumentsReachTheLog()
+        {
+            string marker = System.Guid.NewGuid().ToString("N");
+
+            TraceLogger.Instance.Get(TraceCategory.Error).TraceEvent(System.Diagnostics.TraceEventType.Error, 143, "RefData call {0} returned null", marker);
+
+            Assert.Contains("RefData call " + marker + " returned null", AddinStart.ReadLog());
+        }
     }
 }
